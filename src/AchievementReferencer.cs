@@ -287,7 +287,7 @@ public class AchievementReferencer
 		
 		if((!shall_trigger)&&(override_if_false==override_triggers))
 		{
-			set_achievement_to(index, "defeat chaos lord_true", specialtag);
+			set_achievement_to(give_indexof_achievement_with_name("defeat chaos lord_false", specialtag), "defeat chaos lord_true", specialtag);
 		}
 		
 		// Returns the state read before any write, so the call that sets the entry still returns
@@ -2030,7 +2030,7 @@ public class AchievementReferencer
 							if(themarker < check_count)
 							{
 								themarker = check_count;
-								if(entry.Value.targetcounter==themarker)
+								if(entry.Value.targetcounter<=themarker)
 								{
 									set_achievement_to(index, entry.Key+"_true", specialtag);
 									whatisnew = entry.Value.header+"\n"+entry.Value.longtext;

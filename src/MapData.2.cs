@@ -249,7 +249,7 @@ void set_map20_data() {
 
 
 /// <summary>
-/// Builds map 21, an outdoor hub with four exits, many spawners, three loot finds and two temporary
+/// Builds map 21, an outdoor hub with four exits, many spawners, four loot finds and two temporary
 /// entrance sets, and appends it to map_data.
 /// </summary>
 void set_map21_data() {
@@ -358,7 +358,7 @@ void set_map21_data() {
     chestspecs.max_gold = 0;
     chestspecs.minorspellbooks_chance = 0;
     chestspecs.minorinsignia_chance = 10000;
-    map.rdmfind_specifics[3] = chestspecs; 
+    map.rdmfind_specifics[4] = chestspecs; 
 
     map.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
 

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Holds the map definitions. The set_ methods each append one map configuration.
 /// </summary>
-public class MapData : MonoBehaviour {
-	public List<MapClass> map_data; 
+public partial class MapData : MonoBehaviour {
 	
 	private void set_mapM_multi_gnomes_data(int mapid,bool force_boss){
 		// The check rejects only when the list already holds more entries than mapid. The map is

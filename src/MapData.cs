@@ -3,7 +3,6 @@ using UnityEngine;
 
 public partial class MapData : MonoBehaviour
 {
-	public List<MapClass> map_data;
 
 
 	/// <summary>
