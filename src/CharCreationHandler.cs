@@ -1957,6 +1957,7 @@ public partial class CharCreationHandler : MonoBehaviour
     {
         Music_mgr.play_UIbeep_sound();
         class_Selected = classid;
+        feat_selected = -1; // a feat picked for the previous class may be forbidden for this one
         // Each class change rolls a new portrait in 0..5. Gender follows the portrait.
         classpic_index_selected = UnityEngine.Random.Range(0, 6);
         is_male = pic_ref.confirm_playerclass_male(class_Selected, classpic_index_selected);
