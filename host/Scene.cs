@@ -122,10 +122,12 @@ namespace Host
             return new TextAsset(File.ReadAllText(path)) { name = name };
         }
 
+        /// <summary>Calls a message on every component; Update only reaches active objects, as in Unity.</summary>
         private void call_each(string method)
         {
             foreach (Component c in components)
-                c.GetType().GetMethod(method, all_members, null, Type.EmptyTypes, null)?.Invoke(c, null);
+                if (method != "Update" || c.gameObject.activeSelf)
+                    c.GetType().GetMethod(method, all_members, null, Type.EmptyTypes, null)?.Invoke(c, null);
         }
 
         /// <summary>Awake and Start once, then the first frame, as Unity does when the scene loads.</summary>

@@ -158,9 +158,12 @@ public class Partyclass {
 	}
 
 	/// <summary>
-	/// Pays the gold to the party and the full exp to every living hero.
+	/// Pays the gold to the party and the full exp to every living hero, once per quest.
 	/// </summary>
 	public void update_partyquest_as_rewarded (int questid, int gold, int exp, int difficulty) {
+		if (what_is_queststatus (questid).Equals ("rewarded")) {
+			return;
+		}
 		queststatus [questid] = "rewarded";
 		partygold += gold;
 		for (int i = 0; i < players.Count; i++) {

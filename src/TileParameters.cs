@@ -17,6 +17,11 @@ public class TileParameters : MonoBehaviour {
 		return true;
 	}
 
+	// Only walls block sight; the party sees across water.
+	public bool give_tile_sightblocking (int set, int tile) {
+		return set == 0 && tile >= 100;
+	}
+
 	// Bridges (set 4, tiles 348..355) let the party cross ground that is not walkable.
 	public bool give_tile_bridgeproperty (int set, int tile) {
 		return set == 4 && tile >= 348 && tile < 356;

@@ -186,7 +186,7 @@ public partial class WorldInput : MonoBehaviour {
 	/// <summary>
 	/// One step by (dx, dy): an arrow button, or the next step of a dungeon run. A fresh click drops
 	/// any walk in progress and, with dungeon run on, starts a run that way; popStepAndMove then
-	/// schedules the run's further steps. In map view the arrows move the map cursor instead.
+	/// schedules the run's further steps.
 	/// </summary>
 	void DIRBtn_clicked_detail(bool fresh_click, bool shift_run, int dx, int dy) {
 		if (!accepting_mainBtn_clicks) { return; }

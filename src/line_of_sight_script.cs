@@ -5,7 +5,7 @@ using SpriteTile;
 /// <summary>
 /// What the party sees and how lit it is, and the masking of the map view. A tile is visible when
 /// it lies in the window around the party and a straight line from the party reaches it without
-/// crossing a wall. A wall is a layer-0 tile that TileParameters gives as not walkable; an empty
+/// crossing a wall. A wall is a layer-0 tile that TileParameters gives as blocking sight; an empty
 /// cell counts as open floor.
 /// </summary>
 public class line_of_sight_script : MonoBehaviour {
@@ -98,7 +98,7 @@ public class line_of_sight_script : MonoBehaviour {
 
 	private bool is_wall (int x, int y) {
 		TileInfo floor = Tile.GetTile (new Int2 (x, y), 0);
-		return floor.tile != -1 && !tile_parameters.give_tile_walkproperty (floor.set, floor.tile);
+		return floor.tile != -1 && tile_parameters.give_tile_sightblocking (floor.set, floor.tile);
 	}
 
 	// LIGHT ----------------------------------------------------------------
