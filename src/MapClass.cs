@@ -57,7 +57,9 @@ public class MapClass {
 		rdmfind_specifics = new Dictionary<int, loot_specs> ();
 		look_texts = new Dictionary<int, string> ();
 		look_quest_to_be_opened = new Dictionary<int, int> ();
-		door_difficulties = new Dictionary<int, int> ();
+		// The real lock difficulties are not in this project: plain ones for door ids 2 to 8. Door 8
+		// opens only with its key (keys_for_door8s); door 9, the magic barrier, stays unlisted.
+		door_difficulties = new Dictionary<int, int> {{2, 10}, {3, 20}, {4, 30}, {5, 40}, {6, 50}, {7, 60}, {8, 0}};
 		secretpassage_difficulties = new List<int> {0, 10, 20, 30, 40};
 		keys_for_door8s = new Dictionary<string, int> ();
 		trigger_specs = new Dictionary<int, trigger_spec> ();

@@ -1,0 +1,69 @@
+using Host;
+using Xunit;
+using static Tests.WorldScene;
+
+namespace Tests
+{
+    /// <summary>Doors, a popup opened as the world screen is left, the way back from the other
+    /// screens and the placeholder NPCs of map 89, played through the host.</summary>
+    public class WorldFixesTests
+    {
+        public WorldFixesTests()
+        {
+            UnityEngine.Random.InitState(11);
+        }
+
+        /// <summary>A started scene with the party on map mapid at x,y of the given level.</summary>
+        private static Scene on_map(int mapid, string level_text, int x, int y)
+        {
+            Scene s = world(mapid, level_text);
+            party_of(s).currentmap = mapid;
+            place(s, x, y);
+            return s;
+        }
+
+        /// <summary>A door of set 10 with its id on layer 7, over a floor tile.</summary>
+        private static string door(int x, int y, int id)
+        {
+            return "\n0 " + x + " " + y + " 0 1\n7 " + x + " " + y + " 10 4 " + id;
+        }
+
+        /// <summary>Clicks OPEN and gives the message shown.</summary>
+        private static string opened(Scene s)
+        {
+            s.line("WorldMgr.OpenBtn_clicked");
+            return text(s, "MessageText");
+        }
+
+        [Fact]
+        public void a_lock_within_the_party_skill_opens_and_lets_the_party_through_a_too_hard_one_does_not()
+        {
+            // On map 22 (ELF CITY): a door 2 right of the party, a door 7 further on.
+            Scene s = on_map(22, "256 256" + door(101, 100, 2) + door(111, 100, 7), 100, 100);
+            Assert.True(shown(s, "OpenBtn"));
+            Assert.Equal("\nDoor unlocked!\n", opened(s));
+            s.line("WorldMgr.RightBtn_clicked true");
+            Assert.Equal((101, 100), at(s));
+
+            place(s, 110, 100);
+            Assert.Equal("You failed to pick the lock. Way beyond your skills.", opened(s));
+            s.line("WorldMgr.RightBtn_clicked true");
+            Assert.Equal((110, 100), at(s));
+        }
+
+        [Fact]
+        public void a_key_door_opens_only_with_the_key_its_map_names_and_the_magic_door_keeps_its_barrier()
+        {
+            // Map 22 names key 0 for the door 8 at 56,85.
+            Scene s = on_map(22, "256 256" + door(56, 85, 8) + door(71, 85, 9), 55, 85);
+            Assert.Equal("This lock cannot be picked.  And you don't have the key.", opened(s));
+            party_of(s).keys_held.Add("22@0");
+            Assert.Equal("You open the door with your key!", opened(s));
+            s.line("WorldMgr.RightBtn_clicked true");
+            Assert.Equal((56, 85), at(s));
+
+            place(s, 70, 85);
+            Assert.Equal("This is a powerful magical barrier. You don't know how to pass it.", opened(s));
+        }
+    }
+}
