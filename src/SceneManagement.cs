@@ -187,9 +187,9 @@ public class SceneManagement : MonoBehaviour
         open_panel(CinematicPanel, "CINEMATIC\n" + cinematic_name);
     }
 
+    // A popup opened as the world screen is left (an achievement) stays open over the next screen.
     private void leave_worldview(string newstate)
     {
-        this.GetComponent<PopupManager>().hide_all_panels();
         WorldMgr.SetActive(false);
         WorldViewPanel.SetActive(false);
         change_key_state(newstate);

@@ -65,5 +65,18 @@ namespace Tests
             place(s, 70, 85);
             Assert.Equal("This is a powerful magical barrier. You don't know how to pass it.", opened(s));
         }
+
+        [Fact]
+        public void the_achievement_of_a_random_find_stays_shown_over_the_loot()
+        {
+            // Map 0 has its undead weapon stash at 127,85: random find 1 there.
+            Scene s = on_map(0, "256 256\n4 127 85 0 1 1", 127, 84);
+            s.line("WorldMgr.LookBtn_clicked");
+            s.tap(127, 85);
+            s.line("WorldMgr.SearchBtn_clicked");
+            Assert.True(shown(s, "InventoryPanel"));
+            Assert.True(shown(s, "MapMoodPanel"));
+            Assert.StartsWith("ACHIEVEMENT MET:\nUNDEAD WEAPON STASH", text(s, "MapMoodPanel"));
+        }
     }
 }
