@@ -187,6 +187,24 @@ public class SceneManagement : MonoBehaviour
         open_panel(CinematicPanel, "CINEMATIC\n" + cinematic_name);
     }
 
+    /// <summary>
+    /// What the back buttons of the fight, dialogue, inventory and cinematic screens call: closes
+    /// the open panel and shows the world screen again where the party stands, walking accepted.
+    /// </summary>
+    public void back_to_worldview()
+    {
+        FightScreenPanel.SetActive(false);
+        NPCDialoguePanel.SetActive(false);
+        InventoryPanel.SetActive(false);
+        CinematicPanel.SetActive(false);
+        WorldMgr.SetActive(true);
+        WorldViewPanel.SetActive(true);
+        WorldInput w_input = WorldMgr.GetComponent<WorldInput>();
+        w_input.accepting_mainBtn_clicks = true;
+        play_ambience_music(w_input.themap.music_id);
+        slow_change_key_state("walk view");
+    }
+
     // A popup opened as the world screen is left (an achievement) stays open over the next screen.
     private void leave_worldview(string newstate)
     {

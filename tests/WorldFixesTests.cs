@@ -78,5 +78,26 @@ namespace Tests
             Assert.True(shown(s, "MapMoodPanel"));
             Assert.StartsWith("ACHIEVEMENT MET:\nUNDEAD WEAPON STASH", text(s, "MapMoodPanel"));
         }
+
+        [Fact]
+        public void back_from_the_loot_the_party_walks_on_to_a_second_chest_and_opens_it()
+        {
+            // Two chests of map 22's chest 1, made easy, at 101,100 and 104,100.
+            Scene s = on_map(22, "256 256\n7 101 100 10 4 101\n7 104 100 10 4 101", 100, 100);
+            world_of(s).themap.chest_specifics[1].difficulty_to_get = 0;
+            s.line("WorldMgr.OpenBtn_clicked");
+            Assert.True(shown(s, "InventoryPanel"));
+            Assert.False(shown(s, "WorldViewPanel"));
+
+            s.line("SceneMgr.back_to_worldview");
+            Assert.False(shown(s, "InventoryPanel"));
+            Assert.True(shown(s, "WorldViewPanel"));
+            s.tap(103, 100);
+            s.wait(2);
+            Assert.Equal((103, 100), at(s));
+            s.line("WorldMgr.OpenBtn_clicked");
+            Assert.True(shown(s, "InventoryPanel"));
+            Assert.True(party_of(s).have_I_looted_a_chest_here(22, 104, 100));
+        }
     }
 }
