@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// NPC lookup per map. The only NPCs this project holds are NPCs 13 to 17 of map 89, which
-/// NPCSecondContentAddon builds; every other map has none.
+/// NPCSecondContentAddon builds, and placeholders for that map's NPCs 0 to 12; every other map has
+/// none.
 /// </summary>
 public class NPCReferencer : MonoBehaviour
 {
@@ -23,6 +24,12 @@ public class NPCReferencer : MonoBehaviour
                 case 16: return map89_content.give_map89_NPC16();
                 case 17: return map89_content.give_map89_NPC17();
             }
+            // NPCs 0 to 12 of map 89 are not in this project: each is a plain placeholder with
+            // nothing to talk about.
+            NPCclass placeholder = new NPCclass();
+            placeholder.displayname = "Stranger " + npcid;
+            placeholder.appearance_if_never_spoken_to = "a stranger";
+            return placeholder;
         }
         return null;
     }

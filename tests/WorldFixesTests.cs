@@ -99,5 +99,17 @@ namespace Tests
             Assert.True(shown(s, "InventoryPanel"));
             Assert.True(party_of(s).have_I_looted_a_chest_here(22, 104, 100));
         }
+
+        [Fact]
+        public void an_NPC_of_map_89_without_data_is_a_stranger_to_look_at_and_talk_to()
+        {
+            Scene s = on_map(89, "256 256\n9 101 100 0 1 5", 100, 100);
+            s.line("WorldMgr.LookBtn_clicked");
+            s.tap(101, 100);
+            Assert.Contains("a stranger", text(s, "MessageText"));
+            s.line("WorldMgr.StopLookBtn_clicked");
+            s.line("WorldMgr.TalkBtn_clicked");
+            Assert.Equal("TALKING TO\nStranger 5", text(s, "NPCDialoguePanel"));
+        }
     }
 }
