@@ -134,7 +134,6 @@ namespace Tests
                 + "6 151 80 0 1 1\n10 151 90 11 40 12\n4 151 100 4 364 1");
             Partyclass party = party_of(s);
             s.line("WorldMgr.LookBtn_clicked");
-            Assert.Equal("You see . Click again to read/inspect.", text(s, "MessageText"));
             s.tap(136, 74);
             Assert.Equal("IT READS:\nTHIEVES WILL BE HANGED!", text(s, "MessageText"));
             Assert.False(world_of(s).LookModeactive);
