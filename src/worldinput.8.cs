@@ -204,9 +204,10 @@ public partial class WorldInput : MonoBehaviour {
 				} else {
 					step = spOpenSteps[step_traffic];
 						
-					// A cheaper route to a queued step: it is removed and reinserted so the list
-					// stays sorted.
+					// A cheaper route to a queued step: it takes the new parent and score, and is
+					// removed and reinserted so the list stays sorted.
 					if (currentStep.gScore + moveCost < step.gScore) {
+						step.parent = currentStep;
 						step.gScore = currentStep.gScore + moveCost;
 						spOpenSteps.RemoveAt(step_traffic);
 						insertInOpenSteps (step);

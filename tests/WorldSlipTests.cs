@@ -1,0 +1,29 @@
+using Host;
+using UnityEngine;
+using Xunit;
+using static Tests.WorldScene;
+
+namespace Tests
+{
+    /// <summary>Slips of the world screen's first commit, each played as the player meets it: the tapped
+    /// path, the map zoom, the look text of a door, a monument's second blessing and a fountain used
+    /// through the direction choice.</summary>
+    public class WorldSlipTests
+    {
+        public WorldSlipTests()
+        {
+            UnityEngine.Random.InitState(11);
+        }
+
+        [Fact]
+        public void a_tapped_path_round_a_fence_post_takes_the_shortest_way()
+        {
+            Scene s = world(0, level(144, 74, "f"));
+            int time = party_of(s).totalgametime;
+            s.tap(146, 74);
+            s.wait(4);
+            Assert.Equal((146, 74), at(s));
+            Assert.Equal(time + 10, party_of(s).totalgametime);
+        }
+    }
+}
