@@ -826,14 +826,14 @@ public partial class WorldInput : MonoBehaviour
     public void more_zoomout_mapmode()
     {
         Debug.LogError("this should not be called...");
-        mapmode_targetcamsize = Mathf.Max(5000, mapmode_targetcamsize * 1.1f) / 100;
+        mapmode_targetcamsize = Mathf.Min(5000, mapmode_targetcamsize * 110) / 100;
         mapmode_stage = "reach_zoomtarget";
         set_next_mapmode_timeinterval();
     }
 
     public void more_zoomin_mapmode()
     {
-        mapmode_targetcamsize = Mathf.Min(30, mapmode_targetcamsize * 0.9f) / 100; //increase would be *1.1
+        mapmode_targetcamsize = Mathf.Max(30, mapmode_targetcamsize * 90) / 100; //increase would be *110
         mapmode_stage = "reach_zoomtarget";
         set_next_mapmode_timeinterval();
     }

@@ -25,5 +25,18 @@ namespace Tests
             Assert.Equal((146, 74), at(s));
             Assert.Equal(time + 10, party_of(s).totalgametime);
         }
+
+        [Fact]
+        public void in_map_mode_zooming_in_and_out_changes_the_view_by_a_tenth()
+        {
+            Scene s = world(0, "256 256");
+            Camera camera = s.TheCamera.GetComponent<Camera>();
+            s.line("WorldMgr.MapBtn_clicked");
+            Assert.Equal(22f, camera.orthographicSize, 3);
+            s.line("WorldMgr.more_zoomin_mapmode");
+            Assert.Equal(19.8f, camera.orthographicSize, 3);
+            s.line("WorldMgr.more_zoomout_mapmode");
+            Assert.Equal(21.78f, camera.orthographicSize, 3);
+        }
     }
 }
