@@ -213,6 +213,7 @@ public partial class WorldInput : MonoBehaviour {
 								}else {
 									newbit_pls = ". Could be locked";
 								}
+								somethingtotalkabout_pls = true;
 								compiledmessage_pls += newbit_pls;
 							}else {
 								Debug.LogError("undefined chestid in map " + party.currentmap.ToString() + ": " + chestid_pls.ToString());
@@ -230,6 +231,7 @@ public partial class WorldInput : MonoBehaviour {
 								}else {
 									newbit_pls = ". Could be locked";
 								}
+								somethingtotalkabout_pls = true;
 								compiledmessage_pls += newbit_pls;
 							}else {
 								if (doorid_pls != 9) {

@@ -38,5 +38,14 @@ namespace Tests
             s.line("WorldMgr.more_zoomout_mapmode");
             Assert.Equal(21.78f, camera.orthographicSize, 3);
         }
+
+        [Fact]
+        public void looking_at_an_open_door_says_so_and_nothing_more()
+        {
+            Scene s = world(0, "256 256\n7 139 73 10 4 1");
+            s.line("WorldMgr.LookBtn_clicked");
+            s.tap(139, 73);
+            Assert.Equal("You see . This door is open.", text(s, "MessageText"));
+        }
     }
 }
