@@ -93,19 +93,19 @@ public partial class WorldInput : MonoBehaviour {
 							bonus = 3;
 						} else if (party.currentmap == 38 & lookid == 12 | party.currentmap == 81 & lookid == 12) {//ralindor evasion
 							bonus = 4;
-						} else if (party.currentmap == 38 & lookid == 11 | party.currentmap == 81 & lookid == 12) {//ralindor dex
+						} else if (party.currentmap == 38 & lookid == 11 | party.currentmap == 81 & lookid == 11) {//ralindor dex
 							bonus = 5;
 						} else if (party.currentmap == 0 & lookid == 12 | party.currentmap == 67 & lookid == 12) {//umbrak speed
 							bonus = 6;
-						} else if (party.currentmap == 0 & lookid == 11 | party.currentmap == 67 & lookid == 12) {//umbrak res paralysis
+						} else if (party.currentmap == 0 & lookid == 11 | party.currentmap == 67 & lookid == 11) {//umbrak res paralysis
 							bonus = 7;
 						} else if (party.currentmap == 30 & lookid == 12 | party.currentmap == 94 & lookid == 12) {//elandor res poison
 							bonus = 8;
 						} else if (party.currentmap == 41 & lookid == 12) {//jotunheim res magic
 							bonus = 9;
-						} else if (party.currentmap == 36 & lookid == 11 | party.currentmap == 93 & lookid == 12) {//telsior res fire
+						} else if (party.currentmap == 36 & lookid == 11 | party.currentmap == 93 & lookid == 11) {//telsior res fire
 							bonus = 10;
-						} else if (party.currentmap == 21 & lookid == 11 | party.currentmap == 91 & lookid == 12) {//cabernus res crit
+						} else if (party.currentmap == 21 & lookid == 11 | party.currentmap == 91 & lookid == 11) {//cabernus res crit
 							bonus = 11;
 						} else if (party.currentmap == 43 & lookid == 12 | party.currentmap == 86 & lookid == 12) {//niflheim res drain
 							bonus = 12;
