@@ -678,7 +678,10 @@ public partial class WorldInput : MonoBehaviour {
       } else if (multichoice_reaction[clockwise_index].action.Equals("use")) {
         if (multichoice_reaction[clockwise_index].type.Equals("trigger")) {
           MultiChoicePanel.SetActive(false);
-          execute_USE_effect(usable_tiles_info[multichoice_reaction[clockwise_index].index],usable_tiles_pos[multichoice_reaction[clockwise_index].index], true,false);
+          int i = multichoice_reaction[clockwise_index].index;
+          int when_last_used = party.when_was_usable_tile_used_before(party.currentmap, usable_tiles_pos[i].x, usable_tiles_pos[i].y);
+          bool works = usable_tiles_info[i].once_only & when_last_used == -1 | (usable_tiles_info[i].needs_daily_reset & when_last_used <= (party.totalgametime - 240) | when_last_used == -1) | !usable_tiles_info[i].once_only & !usable_tiles_info[i].needs_daily_reset;
+          execute_USE_effect(usable_tiles_info[i], usable_tiles_pos[i], works, works);
           check_for_actionable_tiles(false);
         } else Debug.LogWarning("unexpected multi-btn type: " + multichoice_reaction[clockwise_index].type);
       } else Debug.LogWarning("unexpected multi-btn action: " + multichoice_reaction[clockwise_index].action);

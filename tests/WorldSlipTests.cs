@@ -62,5 +62,24 @@ namespace Tests
             Assert.Contains("All players +1 dexterity !", text(s, "MapMoodPanel"));
             Assert.Equal(dex + 1, world_of(s).players[0].plbaseDEX);
         }
+
+        [Fact]
+        public void a_fountain_used_through_the_direction_choice_is_depleted_for_the_day()
+        {
+            // A mana fountain above the party and a health fountain to its right.
+            Scene s = world(0, "256 256\n1 137 74 4 124\n1 138 73 4 125");
+            place(s, 137, 73);
+            Playerclass hero = world_of(s).players[0];
+            s.line("WorldMgr.UseBtn_clicked");
+            Assert.True(shown(s, "MultiChoicePanel"));
+            s.line("WorldMgr.multichoiceBtn_clicked 0");
+            Assert.Equal("YOU DRINK AND REGAIN FULL MANA!", text(s, "MessageText"));
+
+            hero.plsp = 0;
+            s.line("WorldMgr.UseBtn_clicked");
+            s.line("WorldMgr.multichoiceBtn_clicked 0");
+            Assert.Equal("IT SEEMS TEMPORARILY DEPLETED.\n", text(s, "MessageText"));
+            Assert.Equal(0, hero.plsp);
+        }
     }
 }
