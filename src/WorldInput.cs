@@ -240,9 +240,8 @@ public partial class WorldInput : MonoBehaviour {
 
 
 	public void reset_mapspell_pics() {
-		// A duration of exactly 1 does not re-show the spell here. Both operands of the
-		// non-short-circuit & are always evaluated.
-		if (party.lightspellduration > 1 & party.lightspellstrength > 0) {
+		// Both operands of the non-short-circuit & are always evaluated.
+		if (party.lightspellduration > 0 & party.lightspellstrength > 0) {
 			lightspell_active = true;
 			LightSpellImage.SetActive(true);
 			display_spellduration_light();
@@ -253,7 +252,7 @@ public partial class WorldInput : MonoBehaviour {
 			lightspell_active = false;
 			LightSpellImage.SetActive(false);
 		}
-		if (party.wizardeyespellduration > 1 & party.wizardeyespellstrength > 0) {
+		if (party.wizardeyespellduration > 0 & party.wizardeyespellstrength > 0) {
 			wizardspell_active = true;
 			WizardEyeSpellImage.SetActive(true);
 			display_spellduration_wizardeye();
@@ -262,7 +261,7 @@ public partial class WorldInput : MonoBehaviour {
 			wizardspell_active = false;
 			WizardEyeSpellImage.SetActive(false);
 		}
-		if (party.invisibilityspellduration > 1 & party.invisibilityspellstrength > 0) {
+		if (party.invisibilityspellduration > 0 & party.invisibilityspellstrength > 0) {
 			invisibility_active = true;
 			InvisibilityImage.SetActive(true);
 			display_spellduration_invisibility();
