@@ -29,7 +29,7 @@ namespace Host
 
         /// <summary>How many entries the inspector lists hold where the code indexes a fixed number.</summary>
         private static readonly Dictionary<string, int> list_sizes = new Dictionary<string, int> {
-            { "ClassChoice", 9 }, { "Feat", 4 }, { "Member", 6 }, { "Slot", 6 },
+            { "ClassChoice", 9 }, { "Feat", 4 }, { "Member", 6 }, { "Slot", 6 }, { "Player", 6 },
         };
 
         public Scene(string level_folder)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using System.Collections.Generic;
 using SpriteTile;
 
@@ -33,10 +34,18 @@ public class WorldFunctions {
 	private const int regen_per_point = 60000;
 
 	/// <summary>
-	/// The world screen of this project holds no hero portraits or HP/SP bars, so there is nothing
-	/// here to redraw.
+	/// Writes each hero's name, HP of maximum and SP of maximum on the hero's portrait, and draws
+	/// the pictures again when playerpics_need_to_be_set asks for it.
 	/// </summary>
 	public void update_hpspdisplay () {
+		for (int pl = 0; pl < players.Count; pl++) {
+			Playerclass p = players [pl];
+			w_scene.PlayerPics [pl].GetComponent<Text> ().text = p.playername + "\nHP " + p.plhp + "/" + p.plhpmax + "\nSP " + p.plsp + "/" + p.plspmax;
+			if (w_scene.playerpics_need_to_be_set) {
+				w_scene.PlayerPics [pl].GetComponent<Image> ().sprite = w_scene.pic_ref.give_playerclass_pic (p.plclass, p.plpic_index);
+			}
+		}
+		w_scene.playerpics_need_to_be_set = false;
 	}
 
 	/// <summary>
@@ -333,10 +342,10 @@ public class WorldFunctions {
 	// POWER NODE -------------------------------------------------------------
 
 	/// <summary>
-	/// WorldInput has already opened PowerNodePanel; the panel has no parts of its own among the
-	/// world screen's objects, so there is nothing more to show.
+	/// WorldInput has already opened PowerNodePanel; it shows the node's text.
 	/// </summary>
 	public void prepare_powernode_view () {
+		w_scene.PowerNodePanel.GetComponent<Text> ().text = w_scene.Types_of_usabilities ["power node"].successtext;
 	}
 
 	/// <summary>

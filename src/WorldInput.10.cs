@@ -28,6 +28,8 @@ public partial class WorldInput : MonoBehaviour {
 		MapNoteSlot_name, MapNoteSlots, MultiChoiceBtns, MultiChoiceImages, RestChoiceBtns, RestChoiceRedCrosses,
 		RestChoiceTexts, RestChoiceTickmarks, to_be_sized_big_buttons, to_be_sized_big_buttons_DOUBLELARGE,
 		to_be_sized_big_buttons_LARGE, to_be_sized_medium_buttons, to_be_sized_medium_buttons_LARGE;
+	// the six heroes' portraits (picture, name, HP and SP) by player slot, set in the inspector
+	public List<GameObject> PlayerPics;
 	// map spell raster of each player slot, set in the inspector
 	public List<GameObject> Player0_mapspellBtns, Player0_mapspellCharges, Player0_mapspellLevel, Player0_mapspellPics,
 		Player1_mapspellBtns, Player1_mapspellCharges, Player1_mapspellLevel, Player1_mapspellPics,
