@@ -62,6 +62,10 @@ public class ImageReferencer : MonoBehaviour {
 		return new Sprite ("fixed party picture " + image_ID);
 	}
 
+	public Sprite give_mapspell_pic (string spellname) {
+		return new Sprite (spellname + " spell");
+	}
+
 	/// <summary>
 	/// Each class has portraits 0..11; of every six (0..5, 6..11) the first four show a man and the
 	/// last two a woman.

@@ -287,11 +287,14 @@ public class WorldFunctions {
 	}
 
 	// CAST OVERVIEW ----------------------------------------------------------
-	// No spell or skill of this project is defined as usable on the map (SpellReferencer knows only
-	// the spellbook ids), so every hero's list of map spells is empty and no cast is started.
+	// The map spells are SpellReferencer.mapspells; ChoosableSpellSkillType holds their names.
+
+	// The hero whose heal waits for its target, and the difficulty the cast was made at.
+	private int healer_pl, heal_difficulty;
 
 	/// <summary>
-	/// Opens the cast overview with each hero's page of map spells from the first entry on.
+	/// Opens the cast overview with each hero's page of map spells from the first entry on: the
+	/// map spells the hero knows (level above 0).
 	/// </summary>
 	public void determine_and_show_mapspell_multichoices () {
 		w_scene.ChoosableSpellSkillType = new List<List<string>> ();
@@ -299,6 +302,11 @@ public class WorldFunctions {
 		for (int pl = 0; pl < w_scene.ChooseMapSpellBtns.Count; pl++) {
 			w_scene.ChoosableSpellSkillType.Add (new List<string> ());
 			w_scene.ChoosableSpellSkill_firstshown.Add (0);
+			foreach (SpellReferencer.mapspell spell in w_scene.spell_ref.mapspells) {
+				if (players [pl].what_is_spell_prof (spell.spellid, true) > 0) {
+					w_scene.ChoosableSpellSkillType [pl].Add (spell.name);
+				}
+			}
 			display_mapspells (pl);
 		}
 		w_scene.ChooseMapSpellTargetPanel.SetActive (false);
@@ -307,7 +315,8 @@ public class WorldFunctions {
 
 	/// <summary>
 	/// Shows the slots of hero pl that hold an entry of the page starting at
-	/// ChoosableSpellSkill_firstshown[pl], and hides the rest.
+	/// ChoosableSpellSkill_firstshown[pl], and hides the rest. A slot shows the spell's picture,
+	/// the hero's level in it and how many casts the hero's SP allows.
 	/// </summary>
 	public void display_mapspells (int pl) {
 		for (int slot = 0; slot < w_scene.ChooseMapSpellBtns [pl].Count; slot++) {
@@ -317,26 +326,86 @@ public class WorldFunctions {
 			w_scene.ChooseMapSpellPics [pl] [slot].SetActive (filled);
 			w_scene.ChooseMapSpellLevel [pl] [slot].SetActive (filled);
 			w_scene.ChooseMapSpellCharges [pl] [slot].SetActive (filled);
+			if (filled) {
+				SpellReferencer.mapspell spell = w_scene.spell_ref.give_mapspell (w_scene.ChoosableSpellSkillType [pl] [index]);
+				w_scene.ChooseMapSpellBtns [pl] [slot].GetComponent<Text> ().text = spell.name;
+				w_scene.ChooseMapSpellPics [pl] [slot].GetComponent<Image> ().sprite = w_scene.pic_ref.give_mapspell_pic (spell.name);
+				w_scene.ChooseMapSpellLevel [pl] [slot].GetComponent<Text> ().text = "" + players [pl].what_is_spell_prof (spell.spellid, true);
+				w_scene.ChooseMapSpellCharges [pl] [slot].GetComponent<Text> ().text = "" + players [pl].plsp / spell.sp_cost;
+			}
 		}
 	}
 
 	/// <summary>
-	/// A click on slot raster_id (hero raster_id / 6, slot raster_id % 6 of the page). The lists
-	/// are empty, so the click finds no spell.
+	/// A click on slot raster_id (hero raster_id / 6, slot raster_id % 6 of the page) casts that
+	/// spell: a hero without the SP is told so and nothing changes; a heal waits for its target;
+	/// any other spell is paid, set on the party and the overview closes.
 	/// </summary>
 	public void react_to_MapSpellClicked (int raster_id, int difficulty) {
 		int pl = raster_id / 6;
 		int index = w_scene.ChoosableSpellSkill_firstshown [pl] + raster_id % 6;
-		Debug.LogWarning ("no map spell at entry " + index + " of player " + pl);
+		SpellReferencer.mapspell spell = w_scene.spell_ref.give_mapspell (w_scene.ChoosableSpellSkillType [pl] [index]);
+		if (players [pl].plsp < spell.sp_cost) {
+			w_scene.MessageText.GetComponent<Text> ().text = players [pl].playername + " lacks the SP for " + spell.name + ".";
+			w_scene.counter_till_message_cleared = 9;
+			return;
+		}
+		if (spell.name == "heal") {
+			healer_pl = pl;
+			heal_difficulty = difficulty;
+			w_scene.ChooseMapSpellTargetPanel.SetActive (true);
+			return;
+		}
+		int level = cast (pl, spell, difficulty);
+		int strength = spell.strength (level);
+		int duration = spell.duration (level);
+		Partyclass party = w_scene.party;
+		if (spell.name == "light") {
+			party.lightspellduration = duration;
+			party.lightspellduration_initial = duration;
+			party.lightspellstrength = strength;
+		} else if (spell.name == "wizard eye") {
+			party.wizardeyespellduration = duration;
+			party.wizardeyespellduration_initial = duration;
+			party.wizardeyespellstrength = strength;
+		} else if (spell.name == "invisibility") {
+			party.invisibilityspellduration = duration;
+			party.invisibilityspellduration_initial = duration;
+			party.invisibilityspellstrength = strength;
+		} else {
+			w_scene.unlockspellbenefit = strength;
+		}
+		update_hpspdisplay ();
+		// Shows the spell's picture and duration bar and, for light, lights the view anew.
+		w_scene.reset_mapspell_pics ();
+		w_scene.abort_choosespell_Btn_click ();
 	}
 
 	/// <summary>
-	/// The target hero for a spell picked in the overview; none can be picked, so the target panel
-	/// just closes.
+	/// The target hero pl of the waiting heal: healed up to the maximum HP; the healer pays then.
 	/// </summary>
 	public void PlayerSpellTarget_clicked (int pl) {
-		Debug.LogWarning ("player " + pl + " chosen as target, but no map spell waits for one");
+		SpellReferencer.mapspell heal = w_scene.spell_ref.give_mapspell ("heal");
+		int level = cast (healer_pl, heal, heal_difficulty);
+		players [pl].plhp = Mathf.Min (players [pl].plhpmax, players [pl].plhp + heal.strength (level));
+		update_hpspdisplay ();
 		w_scene.ChooseMapSpellTargetPanel.SetActive (false);
+		w_scene.abort_choosespell_Btn_click ();
+	}
+
+	/// <summary>
+	/// Hero pl pays the spell's SP and the use is recorded; returns the hero's level in the spell
+	/// before the use.
+	/// </summary>
+	private int cast (int pl, SpellReferencer.mapspell spell, int difficulty) {
+		Playerclass caster = players [pl];
+		int level = caster.what_is_spell_prof (spell.spellid, true);
+		caster.plsp -= spell.sp_cost;
+		//uses needed for a level, the class cap and the class's spellbooks are not in this code: 10 uses, no cap below 99, no books
+		if (caster.record_spelluse (spell.spellid, 10, difficulty, 99, 0)) {
+			caster.increase_spelllevel (spell.spellid, 1);
+		}
+		return level;
 	}
 
 	// POWER NODE -------------------------------------------------------------
