@@ -101,7 +101,8 @@ namespace Host
                 else if (f.FieldType == typeof(List<Sprite>) && f.GetValue(c) == null)
                 {
                     List<Sprite> list = new List<Sprite>();
-                    for (int i = 0; i < 12; i++) list.Add(new Sprite(f.Name + "[" + i + "]"));
+                    // The longest such list the code indexes is duration_bars: 0 to 13.
+                    for (int i = 0; i < 14; i++) list.Add(new Sprite(f.Name + "[" + i + "]"));
                     f.SetValue(c, list);
                 }
             }
@@ -237,7 +238,7 @@ namespace Host
             return s.ToString();
         }
 
-        /// <summary>The tiles around the party: @ party, M monster group, T teleport point, # wall, . open, space off the map.</summary>
+        /// <summary>The tiles around the party: @ party, M monster group, T teleport point, # not walkable, . open, space off the map.</summary>
         public string map_view()
         {
             WorldInput world = WorldMgr.GetComponent<WorldInput>();

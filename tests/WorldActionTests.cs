@@ -16,16 +16,6 @@ namespace Tests
             UnityEngine.Random.InitState(11);
         }
 
-        /// <summary>A started scene with the party entered into map mapid at x,y.</summary>
-        private static Scene on_map(int mapid, string level_text, int x, int y)
-        {
-            Scene s = started(mapid, level_text);
-            enter_world(s);
-            party_of(s).currentmap = mapid;
-            place(s, x, y);
-            return s;
-        }
-
         private static string sprite(Scene s, string name) { return ui(s, name).GetComponent<Image>().sprite.name; }
 
         /// <summary>The floor of the party's map as far as a random dungeon reaches, row by row.</summary>

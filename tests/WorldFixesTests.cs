@@ -13,15 +13,6 @@ namespace Tests
             UnityEngine.Random.InitState(11);
         }
 
-        /// <summary>A started scene with the party on map mapid at x,y of the given level.</summary>
-        private static Scene on_map(int mapid, string level_text, int x, int y)
-        {
-            Scene s = world(mapid, level_text);
-            party_of(s).currentmap = mapid;
-            place(s, x, y);
-            return s;
-        }
-
         /// <summary>A door of set 10 with its id on layer 7, over a floor tile.</summary>
         private static string door(int x, int y, int id)
         {

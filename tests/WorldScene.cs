@@ -61,6 +61,15 @@ namespace Tests
             return s;
         }
 
+        /// <summary>A started scene with the party entered into map mapid at x,y.</summary>
+        public static Scene on_map(int mapid, string level_text, int x, int y)
+        {
+            Scene s = world(mapid, level_text);
+            party_of(s).currentmap = mapid;
+            place(s, x, y);
+            return s;
+        }
+
         /// <summary>Puts the party on a tile of its map and enters the map there, as a same-map teleport does.</summary>
         public static void place(Scene s, int x, int y)
         {

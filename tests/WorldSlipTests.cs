@@ -52,10 +52,8 @@ namespace Tests
         public void the_second_monument_on_its_second_map_gives_its_own_blessing()
         {
             // Map 81 is the second map of the Ralindor monuments, whose second blessing is look id 11.
-            Scene s = world(81, "256 256\n10 137 74 0 1 11");
+            Scene s = on_map(81, "256 256\n10 137 74 0 1 11", 137, 73);
             party_of(s).register_new_quest_and_timestamp(39);
-            party_of(s).currentmap = 81;
-            place(s, 137, 73);
             int dex = world_of(s).players[0].plbaseDEX;
             s.line("WorldMgr.LookBtn_clicked");
             s.line("WorldMgr.SearchBtn_clicked");
