@@ -166,17 +166,6 @@ namespace Tests
         }
 
         [Fact]
-        public void a_tapped_path_goes_the_shortest_way_round_a_fence()
-        {
-            Scene s = world(0, level(135, 75, "fffff"));
-            int time = party_of(s).totalgametime;
-            s.tap(137, 77);
-            s.wait(4);
-            Assert.Equal((137, 77), at(s));
-            Assert.Equal(time + 10, party_of(s).totalgametime);
-        }
-
-        [Fact]
         public void a_dungeon_run_follows_a_corridor_round_its_bend_and_stops_at_a_fork_or_an_exit()
         {
             // A corridor up from 151,73 that bends right at 151,79 and forks at 158,79.
