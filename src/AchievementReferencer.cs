@@ -2055,7 +2055,7 @@ public class AchievementReferencer
 					else 
 					{
 						//add it because it does not exist...must come from partial upgraded system...
-						if(entry.Value.targetcounter==1)
+						if(entry.Value.targetcounter<=check_count)
 						{
 							add_to_achievements(entry.Key+"_true", specialtag);
 							whatisnew = entry.Value.header+"\n"+entry.Value.longtext;
@@ -2063,8 +2063,8 @@ public class AchievementReferencer
 						}
 						else
 						{
-							add_to_achievements(entry.Key+"_1", specialtag);
-							Debug.LogWarning("achievement "+entry.Key+" did NOT exist in achievements.  added a _1 now because it was triggered and exists in master data");
+							add_to_achievements(entry.Key+"_"+check_count, specialtag);
+							Debug.LogWarning("achievement "+entry.Key+" did NOT exist in achievements.  added a _"+check_count+" now because it was triggered and exists in master data");
 						}
 					}
 				}

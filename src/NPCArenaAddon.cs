@@ -392,7 +392,7 @@ thearena.the_challenges.Add(thechallenge);
       thechallenge.special_reward_text = "A BRUTAL WEAPON";
         thewave = new arenawave_details("3 stone golems from the right");
           thewave.party_spawnarea = "left";
-          thewave.enemies = add_participants("right",37,37,37,37);
+          thewave.enemies = add_participants("right",37,37,37);
       thechallenge.waves.Add(thewave);
         thewave = new arenawave_details("7 golems from all sides");
           thewave.party_spawnarea = "centre";

@@ -630,7 +630,7 @@ public class Playerclass {
 		if (plspelllevels.Count > spellid) {
 			returnvalue = plspelllevels[spellid];
 			if ((playerequipmenttracker [6].Equals ("filled")) & (include_insignia == import)) {
-				List<Itemclass.insignia_boosts> insignia_boost_list = playerequipment [6].boosts;
+				List<Itemclass.insignia_boosts> insignia_boost_list = playerequipment [6].boosts ?? new List<Itemclass.insignia_boosts> ();
 				// Every matching spell boost on the slot 6 item is summed, so two entries for the
 				// same id both count.
 				for (int i = 0; i < insignia_boost_list.Count; i++) {

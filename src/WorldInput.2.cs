@@ -269,6 +269,7 @@ public partial class WorldInput : MonoBehaviour
         // 23.
         if (party.what_is_queststatus(60).Equals("fulfilled") | party.what_is_queststatus(60).Equals("rewarded"))
         {
+            show_warp_delaypopup = party.currentmap != 76;
             party.posx = 123;
             party.posy = 83;
             party.currentmap = 76;
@@ -867,7 +868,7 @@ public partial class WorldInput : MonoBehaviour
 
             // On reaching the target, the size snaps exactly to it and the lag measurement is
             // taken once.
-            if (Mathf.Abs(var_mu) < nextstep_mu + 0.01f | var_mu < 0.01f)
+            if (Mathf.Abs(var_mu) < Mathf.Abs(nextstep_mu) + 0.01f | Mathf.Abs(var_mu) < 0.01f)
             {
                 current_camsize_mu = mapmode_targetcamsize;
 

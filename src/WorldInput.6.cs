@@ -112,6 +112,11 @@ public partial class WorldInput : MonoBehaviour
                 }
                 else
                 {
+                    if (!is_lighting_layer_active)
+                    {
+                        Tile.SetLayerActive(12, true);
+                        is_lighting_layer_active = true;
+                    }
                     //determine indoor darkness OR day/night cycle outdoor (daytimefactor between 0 (night) and 100 (full daylight));
                     if (themap.is_this_outdoor_map)
                     {

@@ -459,9 +459,10 @@ public partial class WorldInput : MonoBehaviour {
 					int doorinfo = Tile.GetTrigger(new Int2(placement.x, placement.y), (int)WorldFunctions.TileSet.doorchest);
 					
 					if (doorinfo == 1) { back_to_ui = true; }
+					else if (doorinfo == 9) { back_to_ui = false; }
 					else if (doorinfo < 10) {
 						back_to_ui = party.have_I_unlocked_a_door_here(party.currentmap, placement.x, placement.y);							
-					} else if (doorinfo == 9) { back_to_ui = false; }
+					}
 				}
 				
 				// A secret tile overrides everything above, doors included: it is passable only

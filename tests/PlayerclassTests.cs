@@ -98,7 +98,9 @@ namespace Tests
         {
             Playerclass p = hero();
             p.plskilllevels[10] = 7;
+            p.plspelllevels[10] = 2;
             Itemclass item = equip(p, 6, "insignia", 500);
+            Assert.Equal(2, p.what_is_spell_prof(10, true));
             Assert.Equal(7, p.what_is_skill_prof(10, true));
             Assert.Empty(item.boosts);
         }

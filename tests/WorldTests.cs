@@ -216,6 +216,15 @@ namespace Tests
             Assert.Equal("340/342", seen_at(100));
             party.lightspellstrength = 200;
             Assert.Equal("-1/-1", seen_at(100));
+
+            // Without shaded known areas an open quest 60 hides the shade layer; once it is done, the shade returns.
+            s.DM.GetComponent<SaveLoadScript>().known_areas_shaded = false;
+            party.register_new_quest_and_timestamp(60);
+            s.line("WorldMgr.wait_action");
+            Assert.False(Tile.GetLayerActive(12));
+            party.update_quest_as_fulfilled(60, false);
+            s.line("WorldMgr.wait_action");
+            Assert.True(Tile.GetLayerActive(12));
         }
 
         [Fact]
