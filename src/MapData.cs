@@ -1,600 +1,691 @@
-using System.Collections.Generic;
 using UnityEngine;
+using System.Collections.Generic;
+using SpriteTile;
+
 
 public partial class MapData : MonoBehaviour
 {
+    /// <summary>
+    /// Null until initiate_my_stuff runs.
+    /// </summary>
+    MapAddonData MAPcontent;
+
+    /// <summary>
+    /// Position in this list is the map id: give_mapwalkmessage and is_this_map_a_random_one index
+    /// it directly with mapid, so entry N must be the map whose mapid is N.
+    /// </summary>
+    public List<MapClass> map_data = new List<MapClass>(); //main map data class
+
+    /// <summary>
+    /// Nothing here adds to this list. Its entries must line up by index with the two private lists
+    /// below, since the same mapindex is used for sprite, owner and purpose text.
+    /// </summary>
+    public List<Sprite> drawn_map_sprites = new List<Sprite>();
+    /// <summary>
+    /// Parallel to drawn_map_purposetext: index i in both lists describes the same drawn map. Add
+    /// to both together.
+    /// </summary>
+    private List<Int2> drawn_map_origin_mapid_npcid = new List<Int2>();
+    private List<string> drawn_map_purposetext = new List<string>();
+
+
+
+    public void initiate_my_stuff()
+    {
+
+
+        //initial map stuff:
+        init_drawn_maps();
+
+        // Must be created before the MAPcontent calls further down, which would otherwise run on
+        // null.
+        MAPcontent = new MapAddonData();
+
+        // The list is emptied before building, so calling this again rebuilds every map rather
+        // than tripping the "already exists" guards in the set_ methods.
+        map_data = new List<MapClass>();
+
+
+        //now set out each of the maps, in numerical order and more maps to be added readily:
+
+        set_map0_data();
+        // Calls must stay in strictly ascending id order with no gaps. Each local set_ method only
+        // refuses an id that is already taken; it does not notice a gap, so a skipped id would
+        // shift every later map to the wrong index.
+        set_map1_data();
+        set_map2_data();
+        set_map3_data();
+        set_map4_data();
+        set_map5_data();
+        set_map6_data();
+        set_map7_data();
+        set_Orc_map_data( 8,  7,  9, false);
+        set_Orc_map_data( 9,  7,  9, false);
+        set_Orc_map_data(10, 14, 18, true);
+        set_Orc_map_data(11,  6,  8, false);
+        set_Orc_map_data(12,  6,  8, false);
+        set_Orc_map_data(13,  6, 10, false);
+        set_Orc_map_data(14, 14, 18, true);
+        set_map15_data();
+        set_ABANDONED_MINE_map_data(16,  8, 12, true);
+        set_ABANDONED_MINE_map_data(17, 12, 14, true);
+        set_map18_data();
+        set_map19_data();
+        set_map20_data();
+        set_map21_data();
+        set_map22_data();
+        set_map23_data();
+        set_map24_data();
+        set_map25_data();
+        set_map26_data();
+        set_map27_data();
+
+        // Ids 28, 29, 39 and 40 have no real content but still take a slot, so maps 30 onward keep
+        // index equal to id.
+        set_placeholder_map(28);
+        set_placeholder_map(29);
+        set_map30_data();
+        set_map31_data();
+        set_map32_data();
+        set_castletunnels_map(33, 1);
+
+        set_castletunnels_map(34, 2);
+        set_mapM_multi_trolls_data(35);
+        set_map36_data();
+
+        set_castletunnels_map(37, 3);
+
+        set_map38_data();
+        set_placeholder_map(39);
+
+        set_placeholder_map(40);
+        set_map41_data();
+
+        set_map42_data();
+        set_map43_data();
+
+        set_mapEmberOrcs_data(44, false);
+        set_mapEmberOrcs_data(45, true);
+        set_mapEmberOrcs_data(46, false);
+        set_mapEmberOrcs_data(47, false);
+        set_mapEmberOrcs_data(48, false);
+        set_mapEmberOrcs_data(49, false);
+        set_mapEmberOrcs_data(50, false);
+        set_mapEmberOrcs_data(51, false);
+        set_mapEmberOrcs_data(52, false);
+
+        set_mapEmberOrcs_data(53, true);
+
+        set_BATTLEFIELD_map_data(54, 18, 24);
+        set_BATTLEFIELD_map_data(55, 18, 24);
+
+        set_BATTLEFIELD_map_data(56, 18, 24);
+        set_BATTLEFIELD_map_data(57, 18, 24);
+
+        set_map58_data();
+
+        set_map59_data();
+
+        set_map60_data();
+
+        set_mapM_multi_gnomes_data(61, false);
+        set_mapM_multi_trolls_data(62);
+        set_mapM_multi_gnomes_data(63, true);
+
+        set_map64_data();
+        set_map65_data();
+
+        // These adds have no Count check in front of them as the local set_ methods do, so order
+        // alone puts each result at its index. Inserting or removing a line here shifts every map
+        // after it.
+        map_data.Add(MAPcontent.set_map66_data());
+        map_data.Add(MAPcontent.set_map67_data());
+        map_data.Add(MAPcontent.set_map68_data());
+        map_data.Add(MAPcontent.set_map69_data());
+        map_data.Add(MAPcontent.set_map70_data());
+        map_data.Add(MAPcontent.set_map71_data());
+        map_data.Add(MAPcontent.set_map72_data());
+        map_data.Add(MAPcontent.set_map73_data());
+        map_data.Add(MAPcontent.set_map74_data());
+        map_data.Add(MAPcontent.set_map75_data());
+        map_data.Add(MAPcontent.set_map76_data());
+        map_data.Add(MAPcontent.set_map77_data());
+        map_data.Add(MAPcontent.set_map78_data());
+        map_data.Add(MAPcontent.set_map79_data());
+        map_data.Add(MAPcontent.set_map80_data());
+        map_data.Add(MAPcontent.set_map81_data());
+        map_data.Add(MAPcontent.set_map82_data());
+        map_data.Add(MAPcontent.set_map83_data());
+        map_data.Add(MAPcontent.set_map84_data());
+        map_data.Add(MAPcontent.set_map85_data());
+        map_data.Add(MAPcontent.set_map86_data());
+        map_data.Add(MAPcontent.set_map87_data());
+        map_data.Add(MAPcontent.set_map88_data());
+        map_data.Add(MAPcontent.set_map89_data());
+        map_data.Add(MAPcontent.set_map90_data());
+        map_data.Add(MAPcontent.set_map91_data());
+        map_data.Add(MAPcontent.set_map92_data());
+        map_data.Add(MAPcontent.set_map93_data());
+        map_data.Add(MAPcontent.set_map94_data());
+        map_data.Add(MAPcontent.set_map95_data());
+        // Ids 96 to 99 fall between the MAPcontent maps 95 and 100, so these four calls must stay
+        // in this place in the sequence.
+        set_mapM_multi_deepmine_data(96, true);
+        set_mapM_multi_deepmine_data(97, true);
+        set_mapM_multi_deepmine_data(98, true);
+
+        set_mapM_multi_deepmine_data(99, true);
+        map_data.Add(MAPcontent.set_map100_data());
+
+        map_data.Add(MAPcontent.set_map101_data());
+
+        map_data.Add(MAPcontent.set_map102_data());
+    }
+
+    /// <summary>
+    /// Recreating both lists keeps repeated calls from appending duplicate entries and pushing the
+    /// two lists out of step.
+    /// </summary>
+    void init_drawn_maps()
+    {
+
+        drawn_map_origin_mapid_npcid = new List<Int2>();
+        drawn_map_purposetext = new List<string>();
+
+        // Pairs follow the field name's order, map id then npc id. This first entry is also the
+        // fallback that the give_drawnmap getters return for an out-of-range index.
+        drawn_map_origin_mapid_npcid.Add(new Int2(2, 1));   /// CHAOS RIFT EXIT
+        drawn_map_purposetext.Add("TO STEALTHILY REACH THE CHAOS RIFT EXIT.");
+
+        drawn_map_origin_mapid_npcid.Add(new Int2(23, 3));   /// ICE DEMON
+        drawn_map_purposetext.Add("TO FIND AND DEFEAT AN ICE DEMON.");
+
+        drawn_map_origin_mapid_npcid.Add(new Int2(23, 5));   /// MASTER FLOATERS
+        drawn_map_purposetext.Add("TO FIND AND DEFEAT 3 MASTER FLOATERS.");
+
+        drawn_map_origin_mapid_npcid.Add(new Int2(23, 6));   /// MATURE DRAGON
+        drawn_map_purposetext.Add("TO FIND AND DEFEAT A MATURE DRAGON.");
+
+        drawn_map_origin_mapid_npcid.Add(new Int2(23, 7));   //EMBER ORC KING
+        drawn_map_purposetext.Add("TO RETRIEVE THE SPELLBOOK FROM THE EMBER ORC KING.");
+
+
+    }
+
+    /// <summary>
+    /// An out-of-range mapid logs an error and returns a generic cave message instead of failing.
+    /// Only the upper bound is checked, so mapid must not be negative.
+    /// </summary>
+    public string give_mapwalkmessage(int mapid)
+    {
+
+        if (map_data.Count > mapid)
+        {
+
+            return map_data[mapid].walkmessage;
+        }
+
+        Debug.LogError("invalid mapid for walkmessage: " + mapid);
+        return "Your intrepid group bravely enter the dimly lit, squalid damp cave, the constant dripping of water is heard in the distance as is the squeaking of nervous disturbed bats!";//default WALK MAP message
+
+    }
+
+    /// <summary>
+    /// An index past the end logs an error and falls back to entry 0, so the list must never be
+    /// empty. Only the upper bound is checked, so callers must pass a non-negative index.
+    /// </summary>
+    public Int2 give_drawnmap_owner_mapid_npcid(int mapindex)
+    {
 
+        if (drawn_map_origin_mapid_npcid.Count > mapindex)
+        {
 
-	/// <summary>
-	/// Builds the damp cave, map 6: spawners, one exit, searched-spot and chest loot, quest 60
-	/// entry changes and two signs. The map is added to map_data only at the end, so an early
-	/// return leaves nothing half-added.
-	/// </summary>
-	void set_map6_data()
-	{
-		int r_map_id = 6;
-		// map_data is only ever appended to, so this map lands at index 6 only if exactly six maps
-		// were added before it. The guard only rejects the case where index 6 is already taken, so
-		// callers must run these setters in id order.
-		if (map_data.Count > r_map_id)
-		{
-			Debug.LogError("map " + r_map_id + " cannot be set as it already exists");
-			return;
-		}
-
-		MapClass.loot_specs map6_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		MapClass.loot_specs map6_loot_specs_rdmfind2 = new MapClass.loot_specs();
-		MapClass.mapentry_impact map6_mapentryimpact = new MapClass.mapentry_impact();
-
-		MapClass map6_data = new MapClass();
-		map6_data.mapid = r_map_id;
-		map6_data.is_this_a_randomised_map = false;
-		map6_data.is_this_outdoor_map = false;
-		map6_data.fight_obstacle_chances = create_intlist(new int[] { 50, 100, 0, 30, 0 });
-		map6_data.music_id = 7;
-		map6_data.mapdisplayname = "A DAMP CAVE";
-		map6_data.walkmessage = "Your intrepid group bravely enter the dimly lit, squalid damp cave, the constant dripping of water is heard in the distance as is the squeaking of nervous, disturbed bats!";
-		map6_data.maptimescale = 4;
-
-
-		// Rows that share a name share every argument but the position. Each row is its own
-		// spawner, so retuning a group means editing every row.
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 92, 98, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 128, 137, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 152, 167, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 134, 166, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 108, 62, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 41, 25, "vampire bats", 400, 220, 50, 30, 1, 2, 999999, 19, 19, 45, 45, 20, 3, 35, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ_unl", 35, 34, "bloated zombies", 999, 100, 60, 40, 0, 1, 999999, 25, 25, 45, 45, 40, 1, 45, 1));
-		// This spawner sits one tile from the one at (35,34) with the same monsters. It uses 1
-		// instead of 999999 as eleventh argument, and 920/925 instead of 40/45. The same pairing
-		// repeats at (187,146) and (187,147).
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ_unl", 35, 35, "bloated zombies", 999, 100, 60, 40, 0, 1, 1, 25, 25, 45, 45, 920, 1, 925, 1));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ_unl", 129, 82, "bloated zombies", 999, 100, 60, 40, 0, 1, 999999, 25, 25, 45, 45, 40, 1, 45, 1));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ_unl", 187, 146, "bloated zombies", 999, 100, 60, 40, 0, 1, 999999, 25, 25, 45, 45, 40, 1, 45, 1));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ_unl", 187, 147, "bloated zombies", 999, 100, 60, 40, 0, 1, 1, 25, 25, 45, 45, 920, 1, 925, 1));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("unl wyrm", 84, 172, "wyrm", 1, 1, 60, 30, 1, 1, 99999, 15, 15, 45, 45, 44, 1, 44, 1));
-		// The entry impacts below find this exit by the key "60@110". If its position changes,
-		// those strings must change as well.
-		map6_data.teleportpoints.Add(new TeleportpointClass(60, 110, true, "LEAVE", 158, 77, 0));
-
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizard_1", 196, 63, "lizardmen", 400, 220, 40, 40, 1, 1, 1, 14, 14, 45, 45, 900, 1, 900, 1));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizards_unl", 203, 100, "lizardmen", 400, 220, 50, 30, 2, 2, 999999, 19, 19, 45, 45, 45, 3, 45, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizards_unl", 186, 143, "lizardmen", 400, 220, 50, 30, 2, 2, 999999, 19, 19, 45, 45, 45, 3, 45, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizards_unl", 191, 188, "lizardmen", 400, 220, 50, 30, 2, 2, 999999, 19, 19, 45, 45, 45, 3, 45, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizards_unl", 199, 203, "lizardmen", 400, 220, 50, 30, 2, 2, 999999, 19, 19, 45, 45, 45, 3, 45, 3));
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("lizards_unl", 208, 193, "lizardmen", 400, 220, 50, 30, 2, 2, 999999, 19, 19, 45, 45, 45, 3, 45, 3));
-		
-		map6_data.monsterspawners.Add(new MonsterSpawnerClass("poison_dr_1", 222, 196, "poison drake", 400, 220, 40, 40, 1, 1, 1, 14, 14, 45, 45, 990, 1, 990, 1));
-
-		// Searched-spot and chest slots are numbered from 1 in all three maps; slot 0 is never
-		// assigned here.
-		map6_data.rdmfind_specifics[1] = set_SIMPLE_lootspec(
-			0,
-			1,
-			1,
-			30,
-			140,
-			12,
-			110,
-			10,
-			25
-			);
-
-		// Each slot gets a fresh loot_specs before it is filled. Refilling the variable without
-		// new would leave several slots holding one object, and the last block's values would show
-		// in all of them.
-		map6_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map6_loot_specs_rdmfind1.difficulty_to_get = 0;
-		map6_loot_specs_rdmfind1.min_rdm_items = 2;
-		map6_loot_specs_rdmfind1.max_rdm_items = 2;
-		map6_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 350, 1140, 100));
-		map6_loot_specs_rdmfind1.fixed_itemfinds.Add(new Lootclass(5, "1h blade", "any", "<blank>", "<blank>", "<blank>", "all", 250, 9700, 100));
-		map6_loot_specs_rdmfind1.min_gold = 210;
-		map6_loot_specs_rdmfind1.max_gold = 445;
-		map6_loot_specs_rdmfind1.minorspellbooks_chance = 10000;
-		map6_loot_specs_rdmfind1.minorinsignia_chance = 10000;
-		map6_data.rdmfind_specifics[2] = map6_loot_specs_rdmfind1;
-
-		map6_loot_specs_rdmfind2 = new MapClass.loot_specs();
-		map6_loot_specs_rdmfind2.difficulty_to_get = 0;
-		// Random-item counts and gold are both 0..0, so this spot is built around the fixed ring.
-		// The rdm_itemspecs entry stays in place but no random item count above 0 is allowed.
-		map6_loot_specs_rdmfind2.min_rdm_items = 0;
-		map6_loot_specs_rdmfind2.max_rdm_items = 0;
-		map6_loot_specs_rdmfind2.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 350, 1140, 100));
-		map6_loot_specs_rdmfind2.fixed_itemfinds.Add(new Lootclass(346, "ring", "any", "<blank>", "<blank>", "<blank>", "all", 250, 9700, 100));
-		map6_loot_specs_rdmfind2.min_gold = 0;
-		map6_loot_specs_rdmfind2.max_gold = 0;
-		map6_loot_specs_rdmfind2.minorspellbooks_chance = 0;
-		map6_loot_specs_rdmfind2.minorinsignia_chance = 0;
-		map6_data.rdmfind_specifics[3] = map6_loot_specs_rdmfind2;
-
-
-		map6_loot_specs_rdmfind2 = new MapClass.loot_specs();
-		map6_loot_specs_rdmfind2.difficulty_to_get = 0;
-		map6_loot_specs_rdmfind2.min_rdm_items = 2;
-		map6_loot_specs_rdmfind2.max_rdm_items = 2;
-		map6_loot_specs_rdmfind2.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 650, 1840, 100));
-		map6_loot_specs_rdmfind2.fixed_itemfinds.Add(new Lootclass(-1, "shield", "kn", "random", "random", "random", "all", 450, 3700, 100));
-		map6_loot_specs_rdmfind2.fixed_itemfinds.Add(new Lootclass(-1, "helm", "kn", "random", "random", "random", "all", 450, 2700, 100));
-		map6_loot_specs_rdmfind2.min_gold = 410;
-		map6_loot_specs_rdmfind2.max_gold = 645;
-		map6_loot_specs_rdmfind2.minorspellbooks_chance = 10000;
-		map6_loot_specs_rdmfind2.minorinsignia_chance = 10000;
-		map6_data.rdmfind_specifics[4] = map6_loot_specs_rdmfind2;
-
-
-		map6_loot_specs_rdmfind2 = new MapClass.loot_specs();
-		map6_loot_specs_rdmfind2.difficulty_to_get = 0;
-		map6_loot_specs_rdmfind2.min_rdm_items = 2;
-		map6_loot_specs_rdmfind2.max_rdm_items = 2;
-		map6_loot_specs_rdmfind2.rdm_itemspecs.Add(new Lootclass(-1, "random", "pr", "good", "random", "random", "all", 2650, 11840, 100));
-		map6_loot_specs_rdmfind2.fixed_itemfinds.Add(new Lootclass(10, "1h blade", "pr", "obsidian", "<blank>", "<blank>", "all", 4450, 283700, 100));
-		map6_loot_specs_rdmfind2.fixed_itemfinds.Add(new Lootclass(230, "helm", "pr", "very good", "random", "random", "all", 10450, 211700, 100));
-		// This gold range of 91410–160045 is far above every other spot in this map, which tops
-		// out at 645.
-		map6_loot_specs_rdmfind2.min_gold = 91410;
-		map6_loot_specs_rdmfind2.max_gold = 160045;
-		map6_loot_specs_rdmfind2.minorspellbooks_chance = 10000;
-		map6_loot_specs_rdmfind2.minorinsignia_chance = 10000;
-		map6_data.rdmfind_specifics[5] = map6_loot_specs_rdmfind2;
-		
-
-		map6_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		// The chest is the only loot set directly in this map with a non-zero difficulty_to_get;
-		// every searched spot built field by field uses 0.
-		map6_loot_specs_rdmfind1.difficulty_to_get = 18;
-		map6_loot_specs_rdmfind1.min_rdm_items = 2;
-		map6_loot_specs_rdmfind1.max_rdm_items = 3;
-		map6_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 650, 1400, 100));
-		map6_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 1650, 3400, 30));
-		map6_loot_specs_rdmfind1.min_gold = 300;
-		map6_loot_specs_rdmfind1.max_gold = 525;
-		map6_loot_specs_rdmfind1.minorspellbooks_chance = 10000;
-		map6_loot_specs_rdmfind1.minorinsignia_chance = 4000;
-		map6_data.chest_specifics[1] = map6_loot_specs_rdmfind1;
-
-
-		// A fresh list replaces whatever MapClass starts with, so only the three impacts added
-		// below apply when entering this map.
-		map6_data.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
-		map6_mapentryimpact = new MapClass.mapentry_impact();
-		map6_mapentryimpact.quests_that_are_requirements_to_be_completed_or_rewarded = create_intlist(new int[] { 60 });
-		map6_mapentryimpact.changes_tiles = true;
-		// This entry is tied to the same quest 60 condition as the exit swap below. These four
-		// tile strings are the only tile changes this map makes on entry.
-		map6_mapentryimpact.tiles_it_removes = create_list(new string[] { "1x81x122", "1x81x123", "1x81x124", "1x82x124" });
-		map6_data.impacts_on_mapentry.Add(map6_mapentryimpact);
-
-		map6_mapentryimpact = new MapClass.mapentry_impact();
-		map6_mapentryimpact.quests_that_are_requirements_to_be_completed_or_rewarded = create_intlist(new int[] { 60 });
-		map6_mapentryimpact.removes_teleportpoints = true;
-		// The removal key is the exit's x@y, so it must match the first two arguments of the
-		// TeleportpointClass at (60,110). Moving that exit means updating this key and the one in
-		// the ungiven entry below.
-		map6_mapentryimpact.teleports_it_removes = create_list(new string[] { "60@110" });
-		map6_mapentryimpact.adds_teleportpoints = true;
-		// Same exit as the constructor call at (60,110), written as fields joined by @ in the
-		// constructor's argument order. Only the last field changes, from 0 to 67, under the quest
-		// 60 completed-or-rewarded condition.
-		map6_mapentryimpact.teleports_it_adds = create_list(new string[] { "60@110@true@LEAVE@158@77@67" });
-		map6_data.impacts_on_mapentry.Add(map6_mapentryimpact);
-
-
-		map6_mapentryimpact = new MapClass.mapentry_impact();
-		// Counterpart while quest 60 is ungiven. It removes the same exit and puts it back with
-		// last field 0, as declared in the constructor.
-		map6_mapentryimpact.quests_that_are_requirements_to_be_ungiven = create_intlist(new int[] { 60 });
-		map6_mapentryimpact.removes_teleportpoints = true;
-		map6_mapentryimpact.teleports_it_removes = create_list(new string[] { "60@110" });
-		map6_mapentryimpact.adds_teleportpoints = true;
-		map6_mapentryimpact.teleports_it_adds = create_list(new string[] { "60@110@true@LEAVE@158@77@0" });
-		map6_data.impacts_on_mapentry.Add(map6_mapentryimpact);
-
-		// Sign texts are keyed from 1, like the loot slots.
-		map6_data.look_texts[1] = "SOMEONE LIVED HERE YEARS AGO. BUT WHERE IS THE BEDROOM?";
-		map6_data.look_texts[2] = "IT READS: SO CAREFULLY PLANNED, THEN ONE MISTAKE. <THE REST IS BLOOD SMEARED>";
-
-		map_data.Add(map6_data);
-	}
-
-	/// <summary>
-	/// Builds the dry hot cave, map 7: lights, spawners, a LEAVE exit plus three stair pairs, three
-	/// searched spots, quest 60 exit changes and one sign. It appends to map_data last.
-	/// </summary>
-	void set_map7_data()
-	{
-		int r_map_id = 7;
-		// Same index rule as map 6: Add puts this map at index 7 only when exactly seven entries
-		// precede it.
-		if (map_data.Count > r_map_id)
-		{
-			Debug.LogError("map " + r_map_id + " cannot be set as it already exists");
-			return;
-		}
-
-		MapClass.loot_specs map7_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		MapClass map7_data = new MapClass();
-		MapClass.mapentry_impact map7_mapentryimpact = new MapClass.mapentry_impact();
-		map7_data.mapid = r_map_id;
-		map7_data.is_this_a_randomised_map = false;
-		map7_data.is_this_outdoor_map = false;
-		map7_data.fight_obstacle_chances = create_intlist(new int[] { 150, 0, 0, 90, 0 });
-		map7_data.music_id = 1;
-		map7_data.mapdisplayname = "DRY HOT CAVE";
-		map7_data.walkmessage = "The mountain itself seems alive and young here. You don't feel the hostility and danger like in the other places you saw so far, but you also feel tiny and vulnerable at the same time.";
-		map7_data.maptimescale = 4;
-
-		map7_data.lightsources.Add(new LightsourceClass(100, 189 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(70 , 121 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(87 , 122 , 175  ) );
-		map7_data.lightsources.Add(new LightsourceClass(84 , 117 , 135  ) );
-		map7_data.lightsources.Add(new LightsourceClass(150, 142 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(147, 139 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(153, 134 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(150, 123 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(157, 127 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(163, 126 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(168, 127 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(174, 125 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(184, 126 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(178, 133 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(185, 138 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(184, 144 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(191, 138 , 155  ) );
-		map7_data.lightsources.Add(new LightsourceClass(200, 146 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(195, 142 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(193, 145 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(188, 119 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(185, 115 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(182, 107 , 195  ) );
-		map7_data.lightsources.Add(new LightsourceClass(175, 110 , 195  ) );
-		// These five lights all use 75 as last value and cluster around (40,189), among the shadow
-		// pixie spawners. Moving those spawners leaves the lights where they are.
-		map7_data.lightsources.Add(new LightsourceClass(40 , 191 , 75   ) );
-		map7_data.lightsources.Add(new LightsourceClass(38 , 189 , 75   ) );
-		map7_data.lightsources.Add(new LightsourceClass(42 , 189 , 75   ) );
-		map7_data.lightsources.Add(new LightsourceClass(39 , 187 , 75   ) );
-		map7_data.lightsources.Add(new LightsourceClass(41 , 187 , 75   ) );
-
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited"  ,145,216,"vampire bats" ,400,220,50 ,30 ,1 ,2 ,999999 ,19 ,19 ,45 ,45 ,20  ,3 ,35 ,3));
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("crushers"        ,117,153,"crushers"     ,500,500,50 ,20 ,2 ,3 ,999999 ,18 ,18 ,45 ,45 ,35  ,2 ,75 ,2));
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("crushers"        ,180,162,"crushers"     ,500,500,50 ,20 ,2 ,3 ,999999 ,18 ,18 ,45 ,45 ,35  ,2 ,75 ,2));
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("pixies_unlimited",44 ,184,"shadow pixies",400,220,60 ,50 ,1 ,1 ,999999 ,19 ,19 ,45 ,45 ,40  ,3 ,55 ,3));
-		// The "pixies_once" rows use 1 where "pixies_unlimited" uses 999999, and 520/535 where it
-		// uses 40/55. Otherwise the arguments match.
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("pixies_once"     ,46 ,192,"shadow pixies",400,220,60 ,50 ,1 ,1 ,1 ,19 ,19 ,45 ,45 ,520 ,3 ,535,3));
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("pixies_once"     ,38 ,192,"shadow pixies",400,220,60 ,50 ,1 ,1 ,1 ,19 ,19 ,45 ,45 ,520 ,3 ,535,3));
-		map7_data.monsterspawners.Add(new MonsterSpawnerClass("pixies_once"     ,38 ,186,"shadow pixies",400,220,60 ,50 ,1 ,1 ,1 ,19 ,19 ,45 ,45 ,520 ,3 ,535,3));
-
-		map7_data.teleportpoints.Add(new TeleportpointClass(215,231,true ,"LEAVE" ,59 ,39  ,0));
-		// Stairs come in pairs: each entry's destination is the other entry's position, and both
-		// pass 7, this map's id, as last argument. Moving one stair means editing its partner's
-		// destination too.
-		map7_data.teleportpoints.Add(new TeleportpointClass(181,212,false, "DOWN" ,161 ,210 ,7));
-		map7_data.teleportpoints.Add(new TeleportpointClass(161,210,false, "UP"   ,181 ,212 ,7));
-		map7_data.teleportpoints.Add(new TeleportpointClass(136,200,false, "DOWN" ,115 ,194 ,7));
-		map7_data.teleportpoints.Add(new TeleportpointClass(115,194,false, "UP"   ,136 ,200 ,7));
-		map7_data.teleportpoints.Add(new TeleportpointClass( 80,167,false, "DOWN" ,80  ,158 ,7));
-		map7_data.teleportpoints.Add(new TeleportpointClass( 80,158,false, "UP"   ,80  ,167 ,7));
-
-		map7_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map7_loot_specs_rdmfind1.difficulty_to_get = 0;
-		map7_loot_specs_rdmfind1.min_rdm_items = 2;
-		map7_loot_specs_rdmfind1.max_rdm_items = 3;
-		map7_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wi", "random", "random", "random", "all", 350, 1140, 100));
-		map7_loot_specs_rdmfind1.min_gold = 210;
-		map7_loot_specs_rdmfind1.max_gold = 445;
-		map7_loot_specs_rdmfind1.minorspellbooks_chance = 10000;
-		map7_loot_specs_rdmfind1.minorinsignia_chance = 300;
-		map7_data.rdmfind_specifics[1] = map7_loot_specs_rdmfind1;
-
-		map7_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map7_loot_specs_rdmfind1.difficulty_to_get = 0;
-		map7_loot_specs_rdmfind1.min_rdm_items = 1;
-		map7_loot_specs_rdmfind1.max_rdm_items = 1;
-		map7_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wi", "random", "random", "random", "all", 650, 3140, 100));
-		map7_loot_specs_rdmfind1.fixed_itemfinds.Add(new Lootclass(66, "staff", "any", "<blank>", "<blank>", "random", "all", 1550, 4700, 100));
-		map7_loot_specs_rdmfind1.min_gold = 210;
-		map7_loot_specs_rdmfind1.max_gold = 445;
-		map7_loot_specs_rdmfind1.minorspellbooks_chance = 10000;
-		map7_loot_specs_rdmfind1.minorinsignia_chance = 10000;
-		map7_data.rdmfind_specifics[2] = map7_loot_specs_rdmfind1;
-
-		map7_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map7_loot_specs_rdmfind1.difficulty_to_get = 0;
-		map7_loot_specs_rdmfind1.min_rdm_items = 1;
-		map7_loot_specs_rdmfind1.max_rdm_items = 1;
-		map7_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "ex", "random", "random", "random", "all", 650, 3140, 100));
-		map7_loot_specs_rdmfind1.fixed_itemfinds.Add(new Lootclass(243, "helm", "any", "<blank>", "<blank>", "of blood", "all", 1550, 24700, 100));
-		map7_loot_specs_rdmfind1.min_gold = 210;
-		map7_loot_specs_rdmfind1.max_gold = 445;
-		map7_loot_specs_rdmfind1.minorspellbooks_chance = 10000;
-		map7_loot_specs_rdmfind1.minorinsignia_chance = 10000;
-		map7_data.rdmfind_specifics[3] = map7_loot_specs_rdmfind1;
-
-		// A fresh list again, so only the two quest 60 exit entries below apply to this map.
-		map7_data.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
-		map7_mapentryimpact = new MapClass.mapentry_impact();
-		map7_mapentryimpact.quests_that_are_requirements_to_be_completed_or_rewarded = create_intlist(new int[] { 60 });
-		map7_mapentryimpact.removes_teleportpoints = true;
-		// The key "215@231" is the LEAVE exit's position. The added string repeats that exit with
-		// 67 instead of 0 as last field. Quest 60 is the same quest that swaps the damp cave's
-		// exit.
-		map7_mapentryimpact.teleports_it_removes = create_list(new string[] { "215@231" });
-		map7_mapentryimpact.adds_teleportpoints = true;
-		map7_mapentryimpact.teleports_it_adds = create_list(new string[] { "215@231@true@LEAVE@59@39@67" });
-		map7_data.impacts_on_mapentry.Add(map7_mapentryimpact);
-
-
-		map7_mapentryimpact = new MapClass.mapentry_impact();
-		// Counterpart while quest 60 is ungiven. It restores the LEAVE exit exactly as declared in
-		// the constructor, last field 0.
-		map7_mapentryimpact.quests_that_are_requirements_to_be_ungiven = create_intlist(new int[] { 60 });
-		map7_mapentryimpact.removes_teleportpoints = true;
-		map7_mapentryimpact.teleports_it_removes = create_list(new string[] { "215@231" });
-		map7_mapentryimpact.adds_teleportpoints = true;
-		map7_mapentryimpact.teleports_it_adds = create_list(new string[] { "215@231@true@LEAVE@59@39@0" });
-		map7_data.impacts_on_mapentry.Add(map7_mapentryimpact);
-
-		map7_data.look_texts[1] = "IT READS:\nBEWARE, VAST CAVE SYSTEM";
-
-		map_data.Add(map7_data);
-	}
-
-	/// <summary>
-	/// Builds the cursed tower, map 15: lights, a boss with spectre and zombie spawners, a LEAVE
-	/// exit and the stair network, eight searched spots, five chests and two signs. It appends to
-	/// map_data last.
-	/// </summary>
-	void set_map15_data()
-	{
-		int r_map_id = 15;
-		// Same index rule: this map sits at index 15 only if every lower index is already filled.
-		if (map_data.Count > r_map_id)
-		{
-			Debug.LogError("map " + r_map_id + " cannot be set as it already exists");
-			return;
-		}
-
-
-		MapClass.loot_specs map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		MapClass.loot_specs map15_chest_specifics = new MapClass.loot_specs();
-
-		MapClass map15_data = new MapClass();
-		map15_data.mapid = r_map_id;
-		map15_data.is_this_a_randomised_map = false;
-		map15_data.is_this_outdoor_map = false;
-		map15_data.fight_obstacle_chances = create_intlist(new int[] { 110, 0, 0, 120, 50 });
-		map15_data.music_id = 3;
-		map15_data.mapdisplayname = "A CURSED TOWER";
-		map15_data.walkmessage = "Your brave party enters a dark tower, clearly overrun and engulfed by something terrible. The air tingles with ancient evil magic and the putrid smell of death and rotting flesh.";
-		map15_data.maptimescale = 2;
-
-		map15_data.lightsources.Add(new LightsourceClass( 23, 221, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 35, 218, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 28, 190, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 40, 190, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 47, 136, 125 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 51, 136, 125 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 45, 130, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 130,140, 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 162,44 , 135 ) );
-		map15_data.lightsources.Add(new LightsourceClass( 162,35 , 135 ) );
-
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("lich boss"  ,38 ,187,"Xerxe"    ,999,999,70 ,70 ,1 ,1 ,1 ,0  ,0  ,55 ,55 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("spectres_2" ,216,32 ,"spectres" ,100,100,50 ,40 ,2 ,2 ,2 ,1 ,1 ,45 ,45 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("spectres_2" ,190,30 ,"spectres" ,100,100,50 ,40 ,2 ,2 ,2 ,1 ,1 ,45 ,45 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("spectres_2" ,133,45 ,"spectres" ,100,100,50 ,40 ,2 ,2 ,2 ,1 ,1 ,45 ,45 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("spectres_2" ,75 ,72 ,"spectres" ,100,100,50 ,40 ,2 ,2 ,2 ,1 ,1 ,45 ,45 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("spectres_2" ,49 ,130,"spectres" ,100,100,50 ,40 ,2 ,2 ,2 ,1 ,1 ,45 ,45 ,999  ,1 ,999  ,1));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("zombies_04" ,39 ,160,"zombies"  ,100,100,50 ,40 ,4 ,4 ,4 ,1 ,1 ,45 ,45 ,999  ,3 ,999  ,3));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("zombies_04" ,54 ,100,"zombies"  ,100,100,50 ,40 ,4 ,4 ,4 ,1 ,1 ,45 ,45 ,999  ,3 ,999  ,3));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("zombies_04" ,162,41 ,"zombies"  ,100,100,50 ,40 ,4 ,4 ,4 ,1 ,1 ,45 ,45 ,999  ,3 ,999  ,3));
-		map15_data.monsterspawners.Add(new MonsterSpawnerClass("zombies_04" ,100,48 ,"zombies"  ,100,100,50 ,40 ,4 ,4 ,4 ,1 ,1 ,45 ,45 ,999  ,3 ,999  ,3));
-
-		map15_data.teleportpoints.Add(new TeleportpointClass(225,26 ,true ,"LEAVE",28 ,196 ,0 ));
-		// Stairs here pass 15, this map's id, as last argument. Not all of them mirror each other:
-		// (105,44) DOWN lands on (80,68), itself an UP stair; (95,52) UP lands on (165,35);
-		// (24,223) DOWN returns to (214,33) by the entrance. Only pairs whose positions and
-		// destinations swap, such as (214,33) and (185,38), lead back. The sign in look_texts[1]
-		// says some lead down but take you up.
-		map15_data.teleportpoints.Add(new TeleportpointClass(214,33 ,false,"UP"   ,185 ,38  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(185,38 ,false,"DOWN" ,214 ,33  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(195,30 ,false,"UP"   ,165 ,35  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(165,35 ,false,"DOWN" ,195 ,30  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(155,43 ,false,"UP"   ,125 ,47  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(125,47 ,false,"DOWN" ,155 ,43  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(135,39 ,false,"UP"   ,105 ,44  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(105,44 ,false,"DOWN" ,80  ,68  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(95 ,52 ,false,"UP"   ,165 ,35  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(70 ,76 ,false,"DOWN" ,95  ,52  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(80 ,68 ,false,"UP"   ,59  ,96  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(59 ,96 ,false,"DOWN" ,80  ,68  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(49 ,104,false,"UP"   ,44  ,134 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(44 ,134,false,"DOWN" ,34  ,164 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(54 ,126,false,"UP"   ,59  ,96  ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(44 ,156,false,"DOWN" ,54  ,126 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(34 ,164,false,"UP"   ,29  ,194 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(29 ,194,false,"DOWN" ,34  ,164 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(39 ,186,false,"UP"   ,34  ,215 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(34 ,215,false,"DOWN" ,39  ,186 ,15 ));
-		map15_data.teleportpoints.Add(new TeleportpointClass(24 ,223,false,"DOWN" ,214 ,33  ,15 ));
-
-		map15_data.rdmfind_specifics[1] = set_SIMPLE_lootspec(
-			8,
-			1,
-			2,
-			130,
-			840,
-			12,
-			110,
-			500,
-			1025
-			);
-
-		map15_data.rdmfind_specifics[2] = set_SIMPLE_lootspec(
-			8,
-			1,
-			2,
-			330,
-			1440,
-			12,
-			110,
-			500,
-			2025
-			);
-
-		map15_data.rdmfind_specifics[3] = set_SIMPLE_lootspec(
-			12,
-			2,
-			3,
-			330,
-			2640,
-			162,
-			410,
-			580,
-			2225
-			);
-
-		// Same fresh-object rule as above; each of slots 4 to 8 and each chest owns its instance.
-		map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map15_loot_specs_rdmfind1.difficulty_to_get = 0;
-		map15_loot_specs_rdmfind1.min_rdm_items = 3;
-		map15_loot_specs_rdmfind1.max_rdm_items = 4;
-		map15_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wl", "random", "random", "random", "all", 350, 4140, 100));
-		map15_loot_specs_rdmfind1.min_gold = 210;
-		map15_loot_specs_rdmfind1.max_gold = 445;
-		map15_loot_specs_rdmfind1.minorspellbooks_chance = 1000;
-		map15_loot_specs_rdmfind1.minorinsignia_chance = 2300;
-		map15_data.rdmfind_specifics[4] = map15_loot_specs_rdmfind1;
-
-		map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map15_loot_specs_rdmfind1.difficulty_to_get = 12;
-		// Slots 5 to 8 all use 0..0 items and 0..0 gold, so each is set up around its fixed finds.
-		// Slot 5 has a ring plus a spellbook find; slots 6 to 8 have only a spellbook find. Their
-		// difficulty_to_get values are 12, 15, 13 and 15.
-		map15_loot_specs_rdmfind1.min_rdm_items = 0;
-		map15_loot_specs_rdmfind1.max_rdm_items = 0;
-		map15_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random","wi","random", "random", "random", "all", 650,3140,100));
-		map15_loot_specs_rdmfind1.fixed_itemfinds.Add(new Lootclass(-1, "ring", "any", "random", "random", "random", "all", 650, 5140, 100));
-		map15_loot_specs_rdmfind1.fixed_spellbookfinds.Add(new MapClass.spellbook_find_specs(8, 1, 2));
-		map15_loot_specs_rdmfind1.min_gold = 0;
-		map15_loot_specs_rdmfind1.max_gold = 0;
-		map15_loot_specs_rdmfind1.minorspellbooks_chance = 0;
-		map15_loot_specs_rdmfind1.minorinsignia_chance = 0;
-		map15_data.rdmfind_specifics[5] = map15_loot_specs_rdmfind1;
-
-
-		map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map15_loot_specs_rdmfind1.difficulty_to_get = 15;
-		map15_loot_specs_rdmfind1.min_rdm_items = 0;
-		map15_loot_specs_rdmfind1.max_rdm_items = 0;
-		map15_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wi", "random", "random", "random", "all", 650, 3140, 100));
-		map15_loot_specs_rdmfind1.fixed_spellbookfinds.Add(new MapClass.spellbook_find_specs(16, 1, 2));
-		map15_loot_specs_rdmfind1.min_gold = 0;
-		map15_loot_specs_rdmfind1.max_gold = 0;
-		map15_loot_specs_rdmfind1.minorspellbooks_chance = 0;
-		map15_loot_specs_rdmfind1.minorinsignia_chance = 0;
-		map15_data.rdmfind_specifics[6] = map15_loot_specs_rdmfind1;
-
-
-		map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map15_loot_specs_rdmfind1.difficulty_to_get = 13;
-		map15_loot_specs_rdmfind1.min_rdm_items = 0;
-		map15_loot_specs_rdmfind1.max_rdm_items = 0;
-		map15_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wi", "random", "random", "random", "all", 650, 3140, 100));
-		map15_loot_specs_rdmfind1.fixed_spellbookfinds.Add(new MapClass.spellbook_find_specs(19, 1, 2));
-		map15_loot_specs_rdmfind1.min_gold = 0;
-		map15_loot_specs_rdmfind1.max_gold = 0;
-		map15_loot_specs_rdmfind1.minorspellbooks_chance = 0;
-		map15_loot_specs_rdmfind1.minorinsignia_chance = 0;
-		map15_data.rdmfind_specifics[7] = map15_loot_specs_rdmfind1;
-
-
-		map15_loot_specs_rdmfind1 = new MapClass.loot_specs();
-		map15_loot_specs_rdmfind1.difficulty_to_get = 15;
-		map15_loot_specs_rdmfind1.min_rdm_items = 0;
-		map15_loot_specs_rdmfind1.max_rdm_items = 0;
-		map15_loot_specs_rdmfind1.rdm_itemspecs.Add(new Lootclass(-1, "random", "wi", "random", "random", "random", "all", 650, 3140, 100));
-		map15_loot_specs_rdmfind1.fixed_spellbookfinds.Add(new MapClass.spellbook_find_specs(34, 1, 2));
-		map15_loot_specs_rdmfind1.min_gold = 0;
-		map15_loot_specs_rdmfind1.max_gold = 0;
-		map15_loot_specs_rdmfind1.minorspellbooks_chance = 0;
-		map15_loot_specs_rdmfind1.minorinsignia_chance = 0;
-		map15_data.rdmfind_specifics[8] = map15_loot_specs_rdmfind1;
-
-		//chests
-		map15_chest_specifics = new MapClass.loot_specs();
-		map15_chest_specifics.difficulty_to_get = 0;
-		map15_chest_specifics.min_rdm_items = 2;
-		map15_chest_specifics.max_rdm_items = 3;
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 1250, 6500, 100));
-		map15_chest_specifics.min_gold = 800;
-		map15_chest_specifics.max_gold = 1225;
-		map15_chest_specifics.minorspellbooks_chance = 2500;
-		map15_chest_specifics.minorinsignia_chance = 1500;
-		map15_data.chest_specifics[1] = map15_chest_specifics;
-
-
-		map15_chest_specifics = new MapClass.loot_specs();
-		map15_chest_specifics.difficulty_to_get = 0;
-		map15_chest_specifics.min_rdm_items = 2;
-		map15_chest_specifics.max_rdm_items = 3;
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 550, 3500, 100));
-		map15_chest_specifics.min_gold = 200;
-		map15_chest_specifics.max_gold = 625;
-		map15_chest_specifics.minorspellbooks_chance = 500;
-		map15_chest_specifics.minorinsignia_chance = 1500;
-		map15_data.chest_specifics[2] = map15_chest_specifics;
-
-
-		map15_chest_specifics = new MapClass.loot_specs();
-		map15_chest_specifics.difficulty_to_get = 0;
-		map15_chest_specifics.min_rdm_items = 2;
-		map15_chest_specifics.max_rdm_items = 3;
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 1050, 3500, 100));
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 2050, 13500, 20));
-		map15_chest_specifics.min_gold = 800;
-		map15_chest_specifics.max_gold = 1225;
-		map15_chest_specifics.minorspellbooks_chance = 2500;
-		map15_chest_specifics.minorinsignia_chance = 1500;
-		map15_data.chest_specifics[3] = map15_chest_specifics;
-
-
-		map15_chest_specifics = new MapClass.loot_specs();
-		map15_chest_specifics.difficulty_to_get = 0;
-		map15_chest_specifics.min_rdm_items = 2;
-		map15_chest_specifics.max_rdm_items = 3;
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 1050, 3500, 40));
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 2050, 13500, 20));
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "kn", "random", "random", "random", "all", 4050, 33500, 10));
-		map15_chest_specifics.min_gold = 800;
-		map15_chest_specifics.max_gold = 1225;
-		map15_chest_specifics.minorspellbooks_chance = 2500;
-		map15_chest_specifics.minorinsignia_chance = 1500;
-		map15_data.chest_specifics[4] = map15_chest_specifics;
-
-
-		map15_chest_specifics = new MapClass.loot_specs();
-		map15_chest_specifics.difficulty_to_get = 0;
-		map15_chest_specifics.min_rdm_items = 2;
-		map15_chest_specifics.max_rdm_items = 3;
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "wl", "random", "random", "random", "all", 1050, 3500, 40));
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "wl", "random", "random", "random", "all", 2050, 13500, 20));
-		map15_chest_specifics.rdm_itemspecs.Add(new Lootclass(-1, "random", "wl", "random", "random", "random", "all", 4050, 33500, 10));
-		map15_chest_specifics.min_gold = 800;
-		map15_chest_specifics.max_gold = 1225;
-		map15_chest_specifics.minorspellbooks_chance = 2500;
-		map15_chest_specifics.minorinsignia_chance = 1500;
-		map15_data.chest_specifics[5] = map15_chest_specifics;
-
-		// Left empty: the cursed tower makes no quest-driven changes on entry.
-		map15_data.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
-		map15_data.look_texts[1] = "THE STAIRS ARE CURSED. SOME LEAD DOWN BUT TAKE YOU UP.";
-		map15_data.look_texts[2] = "GOOD KARMA COMES TO THOSE WHO LEAVE GAME REVIEWS";
-
-		map_data.Add(map15_data);
-	}
+            return drawn_map_origin_mapid_npcid[mapindex];
+        }
+
+        Debug.LogError("drawnmap owner array not big enough for mapindex: " + mapindex);
+        return drawn_map_origin_mapid_npcid[0];
+
+    }
+
+    public string give_drawnmap_purposetext(int mapindex)
+    {
+
+        if (drawn_map_purposetext.Count > mapindex)
+        {
+
+            return drawn_map_purposetext[mapindex];
+        }
+
+        Debug.LogError("drawnmap purpose text not present for index: " + mapindex);
+        return drawn_map_purposetext[0];
+
+    }
+
+    /// <summary>
+    /// Falls back to sprite 0 for an index past the end, so at least one sprite must be assigned.
+    /// </summary>
+    public Sprite give_drawnmap_sprite(int mapindex)
+    {
+
+        if (drawn_map_sprites.Count > mapindex)
+        {
+
+            return drawn_map_sprites[mapindex];
+        }
+
+        Debug.LogError("drawnmap image not present: " + mapindex);
+        return drawn_map_sprites[0];
+
+    }
+
+
+    /// <summary>
+    /// An unknown mapid logs an error and is treated as not random.
+    /// </summary>
+    public bool is_this_map_a_random_one(int mapid)
+    {
+
+        if (map_data.Count > mapid)
+        {
+            return map_data[mapid].is_this_a_randomised_map;
+        }
+
+        Debug.LogError("invalid mapid from teleportpoint for random check: " + mapid);
+        return false;
+    }
+
+
+    /// <summary>
+    /// Each set_ method follows the same pattern: refuse an id that already has a slot, otherwise
+    /// build the map and append it, relying on the call order to land it at index mapid.
+    /// </summary>
+    void set_map0_data()
+    {
+        int map_to_use;
+
+        map_to_use = 0;
+
+        // This also refuses the map if any map was added earlier; for example, with one map
+        // already in the list, map 0 is rejected rather than overwritten.
+        if (map_data.Count > map_to_use)
+        {
+            Debug.LogError("map " + map_to_use + " cannot be set as it already exists");
+        }
+        else
+        {
+
+            MapClass.loot_specs this_rdm_spec_help = new MapClass.loot_specs();
+            MapClass.loot_specs this_chest_spec_help = new MapClass.loot_specs();
+
+
+            MapClass this_map = new MapClass();
+            this_map.mapid = map_to_use;
+
+            this_map.is_this_a_randomised_map = false;
+            this_map.is_this_outdoor_map = true;
+            this_map.fight_obstacle_chances = create_intlist(150, 0, 0, 20, 0);
+            this_map.music_id = 0;
+
+
+            this_map.mapdisplayname = "BRACYA";
+
+
+            this_map.walkmessage = "You walk outside, for the first time as a party of adventurers with a role to play, not just peasants that need to be protected.";
+            this_map.maptimescale = 10;
+
+
+            // The second and third lights sit on the same tiles as the entrances at 135,73 and
+            // 201,150 below.
+            this_map.lightsources.Add(new LightsourceClass(60, 38, 85));
+            this_map.lightsources.Add(new LightsourceClass(135, 73, 60));
+            this_map.lightsources.Add(new LightsourceClass(201, 150, 85));
+
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("angry tree", 159, 137, "angry tree", 1, 1, 50, 30, 1, 1, 1, 0, 0, 45, 45, 199, 0, 199, 0));
+            // 999999 in this position is what the _unlimited spawners use, where finite spawners
+            // put a cap such as 20 for rats_20 or 2 for orcs_2 groups.
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 155, 80, "vampire bats", 400, 220, 50, 30, 0, 1, 999999, 16, 16, 45, 45, 0, 1, 15, 1));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("bats_unlimited", 170, 207, "vampire bats", 400, 220, 50, 30, 0, 1, 999999, 16, 16, 45, 45, 0, 1, 15, 1));
+            // Shares its tile with the entrance at 125,41 below, as the skeleton spawner at 198,48
+            // shares its tile with the entrance at 198,48.
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("spiders", 125, 41, "spiders", 99, 99, 50, 30, 2, 3, 999999, 16, 16, 45, 45, 200, 3, 355, 3));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("skeletons_unlimited", 198, 48, "skeletons", 999, 100, 60, 40, 0, 4, 999999, 16, 16, 45, 45, 0, 1, 255, 2));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("scorpions_unlimited", 46, 205, "scorpions", 900, 900, 50, 30, 3, 3, 999999, 19, 19, 55, 55, 259, 4, 259, 4));
+            // Each orcs_2 groups spawner stands on the same tile as one of the entrances to maps 8
+            // to 14 below. Moving one without the other separates them.
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 56, 131, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 67, 126, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 51, 118, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 75, 115, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 66, 107, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 77, 106, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_2 groups", 54, 104, "orcs", 100, 100, 70, 40, 2, 2, 2, 1, 1, 12, 7, 50, 0, 50, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("orcs_unlimited", 65, 112, "orcs", 100, 100, 70, 40, 2, 2, 999999, 16, 16, 50, 40, 50, 3, 50, 3));
+
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("wolves", 185, 138, "wolves", 500, 500, 50, 20, 2, 3, 999999, 18, 18, 45, 45, 75, 2, 175, 2));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("crushers", 116, 170, "crushers", 500, 500, 50, 20, 2, 3, 999999, 18, 18, 45, 45, 15, 2, 75, 2));
+
+            //ants spawners
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 75, 165, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 95, 168, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 82, 169, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 78, 175, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 39, 0, 39, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 98, 175, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 105, 176, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 85, 178, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 69, 179, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 101, 182, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 76, 183, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 83, 185, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 96, 186, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 100, 189, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("ants", 80, 192, "ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            //warrior ants spawners
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 75, 165, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 95, 168, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 82, 169, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 78, 175, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 399, 0, 399, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 98, 175, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 105, 176, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 85, 178, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 69, 179, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 101, 182, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 76, 183, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 83, 185, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 96, 186, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 100, 189, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("warrior ants", 80, 192, "warrior ants", 300, 300, 30, 22, 3, 3, 999999, 0, 0, 5, 5, 199, 0, 199, 0));
+
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("wolves", 137, 133, "wolves", 500, 500, 50, 20, 2, 3, 999999, 18, 18, 45, 45, 75, 2, 175, 2));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("wolves", 118, 208, "wolves", 500, 500, 50, 20, 2, 3, 999999, 18, 18, 45, 45, 75, 2, 175, 2));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("spiders", 145, 46, "spiders", 99, 99, 50, 30, 1, 2, 999999, 16, 16, 45, 45, 80, 2, 125, 2));
+
+
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ1_unl", 184, 102, "bloated zombie", 999, 100, 60, 40, 0, 1, 999999, 19, 19, 45, 45, 0, 1, 25, 5));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("bloatedZ1_unl", 108, 135, "bloated zombie", 999, 100, 60, 40, 0, 1, 999999, 19, 19, 45, 45, 0, 1, 15, 3));
+
+            // Slots 1 and 2 are filled here; this method does not fill slot 0.
+            this_map.look_texts[1] = "IT READS:\nTHIEVES WILL BE HANGED!";
+            this_map.look_texts[2] = "IT READS:\nSTAY CLEAR OF ANTS!";
+
+            // The last value of each teleport point is a map number defined in initiate_my_stuff.
+            // Renumbering maps there means updating these targets.
+            this_map.teleportpoints.Add(new TeleportpointClass(135, 73, true, "ENTER", 100, 100, 2));
+            this_map.teleportpoints.Add(new TeleportpointClass(125, 41, true, "ENTER", 100, 100, 3));
+            this_map.teleportpoints.Add(new TeleportpointClass(198, 48, true, "ENTER", 100, 100, 4));
+            this_map.teleportpoints.Add(new TeleportpointClass(201, 150, true, "ENTER", 100, 100, 5));
+            this_map.teleportpoints.Add(new TeleportpointClass(158, 77, true, "ENTER", 60, 110, 6));
+            this_map.teleportpoints.Add(new TeleportpointClass(59, 39, true, "ENTER", 215, 231, 7));
+            this_map.teleportpoints.Add(new TeleportpointClass(56, 131, true, "ENTER", 100, 100, 8));
+            this_map.teleportpoints.Add(new TeleportpointClass(67, 126, true, "ENTER", 100, 100, 9));
+            this_map.teleportpoints.Add(new TeleportpointClass(51, 118, true, "ENTER", 100, 100, 10));
+            this_map.teleportpoints.Add(new TeleportpointClass(75, 115, true, "ENTER", 100, 100, 11));
+            this_map.teleportpoints.Add(new TeleportpointClass(66, 107, true, "ENTER", 100, 100, 12));
+            this_map.teleportpoints.Add(new TeleportpointClass(77, 106, true, "ENTER", 100, 100, 13));
+            this_map.teleportpoints.Add(new TeleportpointClass(54, 104, true, "ENTER", 100, 100, 14));
+            this_map.teleportpoints.Add(new TeleportpointClass(28, 196, true, "ENTER", 225, 26, 15));
+            this_map.teleportpoints.Add(new TeleportpointClass(118, 180, true, "ENTER", 100, 100, 16));
+            this_map.teleportpoints.Add(new TeleportpointClass(126, 167, true, "ENTER", 100, 100, 17));
+
+            this_map.teleportpoints.Add(new TeleportpointClass(37, 27, true, "ENTER", 28, 24, 18));
+            // Four separate entrances all lead into map 19, each to a different landing tile.
+            this_map.teleportpoints.Add(new TeleportpointClass(49, 35, true, "ENTER", 208, 149, 19));
+            this_map.teleportpoints.Add(new TeleportpointClass(47, 38, true, "ENTER", 180, 212, 19));
+            this_map.teleportpoints.Add(new TeleportpointClass(42, 30, true, "ENTER", 35, 49, 19));
+            this_map.teleportpoints.Add(new TeleportpointClass(40, 34, true, "ENTER", 33, 223, 19));
+
+            this_map.teleportpoints.Add(new TeleportpointClass(144, 234, true, "ENTER", 192, 35, 60));
+
+            // This entrance shares the 78,175 tile with an ant and a warrior ant spawner.
+            this_map.teleportpoints.Add(new TeleportpointClass(78, 175, true, "ENTER", 222, 222, 64));
+
+            // An empty list means this map has no multispawn sets.
+            this_map.multispawn_info_sets = new List<MapData.multispawner>();
+
+            //data for random items at index 1
+
+            this_rdm_spec_help = new MapClass.loot_specs();
+
+            // Slot 1 has difficulty 0, a single random item (min equals max) and 10 to 45 gold.
+            this_rdm_spec_help.difficulty_to_get = 0;
+
+            this_rdm_spec_help.min_rdm_items = 1;
+            this_rdm_spec_help.max_rdm_items = 1;
+
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 50, 300, 100));
+
+            this_rdm_spec_help.min_gold = 10;
+            this_rdm_spec_help.max_gold = 45;
+
+            this_rdm_spec_help.minorspellbooks_chance = 5;
+            this_rdm_spec_help.minorinsignia_chance = 50;
+            this_map.rdmfind_specifics[1] = this_rdm_spec_help;
+
+            //data for random item finds at index 2
+
+
+
+            this_rdm_spec_help = new MapClass.loot_specs();
+
+            // Slot 2 is harder to get (13 against 0), always gives exactly three items, and no
+            // gold because min and max gold are both 0.
+            this_rdm_spec_help.difficulty_to_get = 13;
+
+            this_rdm_spec_help.min_rdm_items = 3;
+            this_rdm_spec_help.max_rdm_items = 3;
+
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(1, "1h blade", "any", "<blank>", "<blank>", "of consecration", "all", 50, 900, 80));
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(41, "random", "any", "random", "random", "of consecration", "all", 50, 900, 70));
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(61, "staff", "any", "random", "random", "of consecration", "all", 50, 900, 80));
+
+            this_rdm_spec_help.min_gold = 0;
+            this_rdm_spec_help.max_gold = 0;
+
+            this_rdm_spec_help.minorspellbooks_chance = 20;
+            this_rdm_spec_help.minorinsignia_chance = 75;
+
+
+            this_map.rdmfind_specifics[2] = this_rdm_spec_help;
+
+
+
+            //data for chest candidates at index 1
+
+            this_chest_spec_help = new MapClass.loot_specs();
+
+            this_chest_spec_help.difficulty_to_get = 0;
+
+            // Chest slot 1 gives 2 to 3 random items and 100 to 125 gold.
+            this_chest_spec_help.min_rdm_items = 2;
+            this_chest_spec_help.max_rdm_items = 3;
+
+            this_chest_spec_help.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 50, 500, 100));
+
+            this_chest_spec_help.min_gold = 100;
+            this_chest_spec_help.max_gold = 125;
+            this_chest_spec_help.minorspellbooks_chance = 15;
+
+            this_map.chest_specifics[1] = this_chest_spec_help;
+
+            // Replaces any existing list with an empty one, so entering this map applies no entry
+            // impacts.
+            this_map.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
+
+
+            map_data.Add(this_map);
+        }
+    }
+
+
+
+    /// <summary>
+    /// Fills an id that has no real map, so later maps keep index equal to id. Each placeholder is
+    /// the same CHAOS PLANE with a single LEAVE point back to map 0.
+    /// </summary>
+    void set_placeholder_map(int counter)
+    {
+        int map_to_use;
+
+        map_to_use = counter;
+
+        if (map_data.Count > map_to_use)
+        {
+            Debug.LogError("map " + map_to_use + " cannot be set as placeholder as it already exists");
+        }
+        else
+        {
+
+            MapClass this_map = new MapClass();
+            this_map.mapid = map_to_use;
+
+            this_map.is_this_a_randomised_map = false;
+            this_map.is_this_outdoor_map = false;
+            // Placeholders also switch off sp regen, which the other maps built in this file leave
+            // untouched.
+            this_map.map_allows_for_sp_regen = false;
+            this_map.fight_obstacle_chances = create_intlist(150, 0, 0, 20, 0);
+            this_map.music_id = 12;
+
+
+            this_map.mapdisplayname = "CHAOS PLANE";
+
+
+            this_map.walkmessage = "You suddenly find yourself pulled into what feels like another dimension. You want nothing more than to leave immediately.";
+            this_map.maptimescale = 4;
+
+
+            this_map.teleportpoints.Add(new TeleportpointClass(100, 100, true, "LEAVE", 137, 73, 0));
+
+            this_map.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
+
+            map_data.Add(this_map);
+        }
+    }
+
+    void set_map1_data()
+    {
+        int map_to_use;
+
+        map_to_use = 1;
+
+        if (map_data.Count > map_to_use)
+        {
+            Debug.LogError("map " + map_to_use + " cannot be set as it already exists");
+        }
+        else
+        {
+
+            MapClass.loot_specs this_rdm_spec_help = new MapClass.loot_specs();
+            MapClass.loot_specs this_chest_spec_help = new MapClass.loot_specs();
+
+
+
+            MapClass this_map = new MapClass();
+
+            this_map.mapid = map_to_use;
+
+            this_map.is_this_a_randomised_map = false;
+            this_map.is_this_outdoor_map = false;
+            this_map.fight_obstacle_chances = create_intlist(250, 30, 0, 120, 0);
+            this_map.music_id = 1;
+
+
+            this_map.mapdisplayname = "A RAT CAVE";
+
+
+            this_map.walkmessage = "As soon as you walked past the radius of light cast by the fires and down into the cave, you see movement in the shadows and animal eyes watching you.";
+            this_map.maptimescale = 3;
+
+
+            this_map.lightsources.Add(new LightsourceClass(100, 100, 95));
+
+
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_20", 80, 91, "few rats", 100, 100, 40, 20, 1, 1, 20, 13, 13, 35, 35, 375, 1, 395, 1));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_20", 51, 97, "few rats", 100, 100, 40, 20, 1, 1, 20, 13, 13, 35, 35, 275, 1, 295, 1));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_20", 83, 122, "few rats", 100, 100, 40, 20, 1, 1, 20, 13, 13, 35, 35, 275, 1, 295, 1));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_20", 75, 141, "rats", 100, 100, 40, 20, 1, 1, 20, 13, 13, 35, 35, 275, 1, 295, 1));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_unl", 67, 162, "rats", 300, 300, 50, 30, 2, 2, 9999, 16, 16, 45, 45, 75, 2, 75, 2));
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("rats_unl", 50, 160, "rats", 300, 300, 50, 30, 2, 2, 9999, 16, 16, 45, 45, 75, 2, 75, 2));
+
+            // The cap of 1 in this position, against 20 for the rats_20 spawners, makes this a
+            // one-off spawner.
+            this_map.monsterspawners.Add(new MonsterSpawnerClass("boss rat", 58, 152, "boss rat", 0, 0, 50, 20, 1, 1, 1, 1, 1, 35, 35, 975, 1, 975, 1));
+
+
+            this_map.teleportpoints.Add(new TeleportpointClass(100, 100, true, "LEAVE", 64, 118, 2));
+
+
+            //data for fixed item finds at index 1
+
+            this_rdm_spec_help = new MapClass.loot_specs();
+
+            this_rdm_spec_help.difficulty_to_get = 0;
+
+            // Min and max random items are both 0 here, so this slot's item comes from
+            // fixed_itemfinds.
+            this_rdm_spec_help.min_rdm_items = 0;
+            this_rdm_spec_help.max_rdm_items = 0;
+
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(-1, "random", "cl", "random", "random", "random", "all", 50, 700, 100));
+            this_rdm_spec_help.fixed_itemfinds.Add(new Lootclass(120, "ranged", "any", "masterwork", "<blank>", "<blank>", "all", 50, 700, 100));
+
+            this_rdm_spec_help.min_gold = 10;
+            this_rdm_spec_help.max_gold = 25;
+
+            this_rdm_spec_help.minorspellbooks_chance = 0;
+            this_rdm_spec_help.minorinsignia_chance = 0;
+
+            this_map.rdmfind_specifics[1] = this_rdm_spec_help;
+
+            //data for random item finds at index 2
+
+            this_rdm_spec_help = new MapClass.loot_specs();
+
+            this_rdm_spec_help.difficulty_to_get = 0;
+
+            // Slot 2 gives one or two random items plus 10 to 45 gold.
+            this_rdm_spec_help.min_rdm_items = 1;
+            this_rdm_spec_help.max_rdm_items = 2;
+
+            this_rdm_spec_help.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 50, 140, 100));
+
+            this_rdm_spec_help.min_gold = 10;
+            this_rdm_spec_help.max_gold = 45;
+
+            this_rdm_spec_help.minorspellbooks_chance = 0;
+            this_rdm_spec_help.minorinsignia_chance = 0;
+
+            this_map.rdmfind_specifics[2] = this_rdm_spec_help;
+
+
+
+            //data for chest candidates at index 1
+
+            this_chest_spec_help = new MapClass.loot_specs();
+
+            this_chest_spec_help.difficulty_to_get = 0;
+
+            // The chest rolls 3 to 5 items in a 250 to 900 range and 300 to 525 gold, well above
+            // the floor finds on this map.
+            this_chest_spec_help.min_rdm_items = 3;
+            this_chest_spec_help.max_rdm_items = 5;
+
+            this_chest_spec_help.rdm_itemspecs.Add(new Lootclass(-1, "random", "any", "random", "random", "random", "all", 250, 900, 100));
+
+            this_chest_spec_help.min_gold = 300;
+            this_chest_spec_help.max_gold = 525;
+
+            this_chest_spec_help.minorspellbooks_chance = 500;
+            this_chest_spec_help.minorinsignia_chance = 75;
+            this_map.chest_specifics[1] = this_chest_spec_help;
+
+            this_map.impacts_on_mapentry = new List<MapClass.mapentry_impact>();
+
+
+
+
+            map_data.Add(this_map);
+        }
+    }
+
 }
