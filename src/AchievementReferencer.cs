@@ -259,9 +259,7 @@ public class AchievementReferencer
 	/// </summary>
 	bool do_achievements_contain_string(string searchstring, string specialtag)
 	{
-		string themarker = string.Empty + searchstring;
-		
-		return achievements.Contains(themarker);
+		return achievements.Contains(string.Empty + searchstring);
 	}
 	
 		
@@ -279,13 +277,11 @@ public class AchievementReferencer
 	
 	public bool is_endboss_achievement_triggered(bool override_if_false, string specialtag)
 	{
-		// With this constant the write happens only when the caller passes true and the chaos lord
-		// entry is not "_true" yet.
-		bool override_triggers = true;
-		
+		// The write happens only when the caller passes true and the chaos lord entry is not
+		// "_true" yet.
 		bool shall_trigger = do_achievements_contain_string("defeat chaos lord_true", specialtag);
 		
-		if((!shall_trigger)&&(override_if_false==override_triggers))
+		if((!shall_trigger)&&override_if_false)
 		{
 			set_achievement_to(give_indexof_achievement_with_name("defeat chaos lord_false", specialtag), "defeat chaos lord_true", specialtag);
 		}
@@ -396,10 +392,9 @@ public class AchievementReferencer
 	
 	private int give_indexof_achievement_with_name(string searchstring, string specialtag)
 	{
-		string themarker = string.Empty + searchstring;
 		// Exact element match that returns -1 when absent, which is why callers test
 		// do_achievements_contain_string first.
-		return achievements.IndexOf(themarker);
+		return achievements.IndexOf(string.Empty + searchstring);
 	}
 	
 	
@@ -408,9 +403,8 @@ public class AchievementReferencer
 	
 	private bool does_specific_achievement_contain(int index, string searchstring, string specialtag)
 	{
-		string themarker = string.Empty + searchstring;
 		// Substring match, so "key_" finds the entry in any state.
-		return achievements[index].Contains(themarker);
+		return achievements[index].Contains(string.Empty + searchstring);
 	}
 	
 	
@@ -422,15 +416,13 @@ public class AchievementReferencer
 	/// </summary>
 	private void set_achievement_to(int index, string newstring, string specialtag)
 	{
-		string themarker = string.Empty + newstring;
-		achievements[index] = themarker;
+		achievements[index] = string.Empty + newstring;
 	}
 	
 	
 	private void add_to_achievements(string addition, string specialtag)
 	{
-		string themarker = string.Empty + addition;
-		achievements.Add(themarker);
+		achievements.Add(string.Empty + addition);
 	}
 	
 	
