@@ -522,11 +522,11 @@ public partial class MapData : MonoBehaviour
     /// Fills an id that has no real map, so later maps keep index equal to id. Each placeholder is
     /// the same CHAOS PLANE with a single LEAVE point back to map 0.
     /// </summary>
-    void set_placeholder_map(int counter)
+    void set_placeholder_map(int mapid)
     {
         int map_to_use;
 
-        map_to_use = counter;
+        map_to_use = mapid;
 
         if (map_data.Count > map_to_use)
         {

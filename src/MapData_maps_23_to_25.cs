@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using SpriteTile;
 
 public partial class MapData : MonoBehaviour {
 
