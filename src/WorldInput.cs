@@ -525,7 +525,6 @@ public partial class WorldInput : MonoBehaviour {
 
 
 	public void resize_directional_buttons() {
-		bool han = true;
 		db_size_rdb = DM.GetComponent<SaveLoadScript>().dirbutton_size;
 		if (db_size_rdb == 0) {
 			DirectionsPanel.SetActive(false); // button size 0 means off!
@@ -543,10 +542,9 @@ public partial class WorldInput : MonoBehaviour {
 		y_max_rdb = 0.03f + intended_height_rdb / Screen.height;
 		RectTransform r = DirectionsPanel.GetComponent<RectTransform>();
 		r.anchorMax = new Vector2(x_max_rdb,y_max_rdb);
-		// The frame shows only when walk mode is on and the hidden walk mode is off. Comparing
-		// with han (true) is the same as using the bool directly.
-		DungeonRunFrame.SetActive(this.DM.GetComponent<SaveLoadScript>().dungeon_run_walkmode == han & !(this.DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode == han));
-		DungeonRunActiveImage.SetActive(party.dungeon_run_active == han);
+		// The frame shows only when walk mode is on and the hidden walk mode is off.
+		DungeonRunFrame.SetActive(this.DM.GetComponent<SaveLoadScript>().dungeon_run_walkmode & !this.DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode);
+		DungeonRunActiveImage.SetActive(party.dungeon_run_active);
 	}
 
 	private void force_show_dirbuttons_for_mapview() {

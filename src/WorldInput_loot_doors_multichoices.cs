@@ -1,19 +1,10 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
 using UnityEngine;
 using System.Collections.Generic;
 
 using UnityEngine.UI;
-using System.Linq;
-using System;
-using Vector2 = UnityEngine.Vector2;
-using Vector3 = UnityEngine.Vector3;
 using Random = UnityEngine.Random;
-using Object = UnityEngine.Object;
-using String = System.String;
 
 using SpriteTile;
-using URandom = System.Random;
 
 public partial class WorldInput : MonoBehaviour {
 
@@ -55,7 +46,6 @@ public partial class WorldInput : MonoBehaviour {
 
   void give_loot(MapClass.loot_specs thischest) {
 
-    bool yes = true;
     Debug.Log("giving loot...");
     SceneMgr.GetComponent<SceneManagement>().set_safety_key_state();
     loot_gl = new List<Itemclass>();
@@ -68,12 +58,12 @@ public partial class WorldInput : MonoBehaviour {
       gold_earned_gl = Random.Range(thischest.min_gold, thischest.max_gold + 1);
     }
     //bonus through obsessed dwarf?
-    int largest_awarded_till_now_gl = party.how_many_players_are_alive_and_obsessed_dwarves();
+    int obsessed_dwarves_alive_gl = party.how_many_players_are_alive_and_obsessed_dwarves();
     // The bonus list is indexed by the number of living obsessed dwarves, 1..6, and must have more
     // entries than that count. Example: 2 dwarves with entry 120 turn 50 gold into 60, truncating
     // toward zero.
-    if (largest_awarded_till_now_gl>0 & largest_awarded_till_now_gl<7 && obsessed_dwarf_gold_bonus.Count > largest_awarded_till_now_gl) {
-      gold_earned_gl = gold_earned_gl * obsessed_dwarf_gold_bonus [largest_awarded_till_now_gl] / 100;
+    if (obsessed_dwarves_alive_gl>0 & obsessed_dwarves_alive_gl<7 && obsessed_dwarf_gold_bonus.Count > obsessed_dwarves_alive_gl) {
+      gold_earned_gl = gold_earned_gl * obsessed_dwarf_gold_bonus [obsessed_dwarves_alive_gl] / 100;
     }
 
     SceneMgr.GetComponent<InventoryScreenHandler> ().lootgoldgain = gold_earned_gl;
@@ -202,7 +192,7 @@ public partial class WorldInput : MonoBehaviour {
       thebook_gl = maxbook_gl;
       spellid_gl = spellbooks_earned_gl [i5].spellid;
       Int2 rolled_book_gl = new Int2 (spellid_gl, maxbook_gl);
-      while (party.is_spellbook_owned (spellid_gl, thebook_gl) == yes && thebook_gl > 0) {
+      while (party.is_spellbook_owned (spellid_gl, thebook_gl) && thebook_gl > 0) {
         thebook_gl = thebook_gl - 1;
       }
       if (thebook_gl < 1) {
@@ -228,8 +218,7 @@ public partial class WorldInput : MonoBehaviour {
     }
     SceneMgr.GetComponent<InventoryScreenHandler>().lootitems = new List<Itemclass>();
     for (int i5 = (loot_gl.Count - 1); i5 > -1; i5 -= 1) {
-      Itemclass thisitem_gl = loot_gl [i5];
-      SceneMgr.GetComponent<InventoryScreenHandler> ().lootitems.Add (thisitem_gl);
+      SceneMgr.GetComponent<InventoryScreenHandler> ().lootitems.Add (loot_gl [i5]);
       loot_gl.RemoveAt (i5);
     }
     if (waiting_for_crosshair_removal == true) {
@@ -280,7 +269,7 @@ public partial class WorldInput : MonoBehaviour {
       //judge skill
       partyskill_eoc = 0;
       pskill_eoc = party.partyskill_highestpl_and_aggregate_rating(30);
-      partyskill_eoc = (int)(1.0f * pskill_eoc.y);
+      partyskill_eoc = pskill_eoc.y;
 
       doorlockcomplexity_eoc = thischest_eoc.difficulty_to_get;
       // Lock complexity is scaled by 79 + 7*difficulty percent. Example: difficulty 1 gives 86, so
@@ -290,7 +279,7 @@ public partial class WorldInput : MonoBehaviour {
       diff_text_eoc = "Might want to retry.";
       // The 0.0001 on both sides keeps a party skill of 0 from dividing by zero. The ratio only
       // picks the hint text and has no effect on the outcome.
-      diff_ratio_eoc = ((((float)doorlockcomplexity_eoc) + 0.0001f) / (((float)partyskill_eoc) + 0.0001f));
+      diff_ratio_eoc = ((doorlockcomplexity_eoc + 0.0001f) / (partyskill_eoc + 0.0001f));
       if (diff_ratio_eoc > 1.05f) {
         diff_text_eoc = "This looks tough.";
         if (diff_ratio_eoc > 1.09f) {
@@ -409,12 +398,12 @@ public partial class WorldInput : MonoBehaviour {
       } else {
         //judge skill
         pskill_eod = party.partyskill_highestpl_and_aggregate_rating(30);
-        partyskill_eod = (int)(1.0f * pskill_eod.y);
+        partyskill_eod = pskill_eod.y;
         diff_setting_Factor_eod = (79 + (7 * difficulty)); //that means 86 at normal level
         doorlockcomplexity_eod = (doorlockcomplexity_eod * diff_setting_Factor_eod / 100);
         
         diff_text_eod = "Might want to retry.";
-        diff_ratio_eod = ((((float)doorlockcomplexity_eod) + 0.0001f) / (((float)partyskill_eod) + 0.0001f));
+        diff_ratio_eod = ((doorlockcomplexity_eod + 0.0001f) / (partyskill_eod + 0.0001f));
         // The hint thresholds here are lower than for chests: 1.02, 1.06, 1.14 and 1.2 against
         // 1.05, 1.09, 1.18 and 1.24.
         if (diff_ratio_eod > 1.02f) {

@@ -841,7 +841,6 @@ public partial class WorldInput : MonoBehaviour
 
     private void mapmode_update()
     {
-        bool bool_true = true; 
         current_camsize_mu = TheCamera.GetComponent<Camera>().orthographicSize;
 
         if (mapmode_stage.Equals("quickflipin_before_zooming") & !mapmode_flipped_before)
@@ -857,7 +856,7 @@ public partial class WorldInput : MonoBehaviour
             set_next_mapmode_timeinterval();
             SceneMgr.GetComponent<SceneManagement>().slow_change_key_state("map view"); 
         }
-        else if (mapmode_stage.Equals("reach_zoomtarget") | ((mapmode_stage.Equals("quickflipin_before_zooming")) & (mapmode_flipped_before==bool_true))) //zoom smooth IN, reaching target 
+        else if (mapmode_stage.Equals("reach_zoomtarget") | ((mapmode_stage.Equals("quickflipin_before_zooming")) & mapmode_flipped_before)) //zoom smooth IN, reaching target 
         {
             var_mu = mapmode_targetcamsize - current_camsize_mu;
             // The step is a tenth of three times the current size, capped at 3 per tick. For
