@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using SpriteTile;
 
 public partial class WorldInput : MonoBehaviour
@@ -12,7 +11,6 @@ public partial class WorldInput : MonoBehaviour
     /// </summary>
     private void update_lighting()
     {
-        bool up_to_date = true;
         if (ready_to_update_lighttiles)
         {
             // Game time runs in a 280-step cycle, so daytime_ul is always in 0..279.
@@ -24,7 +22,7 @@ public partial class WorldInput : MonoBehaviour
             daylighttype_ul = DM.GetComponent<SaveLoadScript>().daynightcycle + "";
             // This skips work only once the unshaded "off" path has set daylightoff_processed.
             // With known_areas_shaded on, the shading loop runs on every call.
-            if (daylighttype_ul.Equals("off") && daylightoff_processed == up_to_date)
+            if (daylighttype_ul.Equals("off") && daylightoff_processed)
             {
                 //no need to update anything
             }
@@ -830,15 +828,15 @@ public partial class WorldInput : MonoBehaviour
     /// Returns true when (px,py) is in this pass's blacked-out list. The scan continues after a
     /// match.
     /// </summary>
-    private bool is_a_tile_manually_set_to_visible(int px, int py)
+    private bool is_a_tile_blacked_out(int px, int py)
     {
         bool yes = false;
         int botc = spots_blacked_out.Count;
-        Int2 di;
+        Int2 spot;
         for (int i = 0; i < botc; i++)
         {
-            di = spots_blacked_out[i];
-            if (di.x == px && spots_blacked_out[i].y == py)
+            spot = spots_blacked_out[i];
+            if (spot.x == px && spots_blacked_out[i].y == py)
             {
                 yes = true;
             }
@@ -864,7 +862,7 @@ public partial class WorldInput : MonoBehaviour
                 Debug.LogWarning("monster group " + mgr_ID + " is not from this map !");
             }
             // A group on a tile blacked out in this lighting pass is not drawn.
-            if (!is_a_tile_manually_set_to_visible(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]))
+            if (!is_a_tile_blacked_out(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]))
             {
                 Tile.SetTile(new Int2(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]), 2, 6, picid_dmg);
             }

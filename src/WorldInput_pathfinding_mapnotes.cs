@@ -193,23 +193,23 @@ public partial class WorldInput : MonoBehaviour {
 				
 				
 				int moveCost = costToMoveFromStep(currentStep, step);
-				int step_traffic = does_ShortestPathSteplist_contain_SPS(spOpenSteps, step); // faster with this structure because i only need to look once to find all positions
+				int index_in_open = does_ShortestPathSteplist_contain_SPS(spOpenSteps, step); // faster with this structure because i only need to look once to find all positions
 				
-				if (step_traffic == -1) {
+				if (index_in_open == -1) {
 					step.parent = currentStep;
 					step.gScore = currentStep.gScore + moveCost;
 					step.hScore = computeHScoreFromCoord(step.position, toTileCoord);
 						
 					insertInOpenSteps (step);
 				} else {
-					step = spOpenSteps[step_traffic];
+					step = spOpenSteps[index_in_open];
 						
 					// A cheaper route to a queued step: it takes the new parent and score, and is
 					// removed and reinserted so the list stays sorted.
 					if (currentStep.gScore + moveCost < step.gScore) {
 						step.parent = currentStep;
 						step.gScore = currentStep.gScore + moveCost;
-						spOpenSteps.RemoveAt(step_traffic);
+						spOpenSteps.RemoveAt(index_in_open);
 						insertInOpenSteps (step);
 					}
 				}
@@ -283,7 +283,6 @@ public partial class WorldInput : MonoBehaviour {
 	
 	private void popStepAndMove() {
 			
-		bool relay = true;
 		currentStepAction = false;
 		
 		// A queued target takes precedence: the rest of the current path is dropped and a new
@@ -375,8 +374,8 @@ public partial class WorldInput : MonoBehaviour {
 				clear_crosshair();
 			
 				// handle dungeon run commands		
-				if (dungeon_run_in_process == relay & !has_dungeon_run_taken_me_here_before() & (party.dungeon_run_active == relay
-                    | (DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode == relay | shiftclicked_dgnrun_in_progress == relay))) {						
+				if (dungeon_run_in_process & !has_dungeon_run_taken_me_here_before() & (party.dungeon_run_active
+                    | (DM.GetComponent<SaveLoadScript>().hiddendungeon_run_walkmode | shiftclicked_dgnrun_in_progress))) {						
 					dungeon_run_tiles_visited.Add(new Int2(party.posx, party.posy));
 				
 					
@@ -384,13 +383,13 @@ public partial class WorldInput : MonoBehaviour {
 						bool case_special = false;
 						// Once the run has been funnelled into one way, any side opening counts as
 						// a junction and stops it.
-						if (tell_me_direction_options_without_turnback_or_go(dungeon_run_direction).Count > 0 & dungeon_run_restricted_to_ONE_so_far==relay) { case_special=true; }
+						if (tell_me_direction_options_without_turnback_or_go(dungeon_run_direction).Count > 0 & dungeon_run_restricted_to_ONE_so_far) { case_special=true; }
 				
 						if (case_special) { stop_dungeon_run("routine says stop"); }
 						else {							
 							// No side openings means still a corridor, so the stop rule above
 							// applies from the next step on.
-							if (tell_me_direction_options_without_turnback_or_go(dungeon_run_direction).Count == 0) { dungeon_run_restricted_to_ONE_so_far=relay; }
+							if (tell_me_direction_options_without_turnback_or_go(dungeon_run_direction).Count == 0) { dungeon_run_restricted_to_ONE_so_far=true; }
 							
 							going_through_timed_sequence = true;
 							sequencetrigger = Time.time + stepdelay;
@@ -403,7 +402,7 @@ public partial class WorldInput : MonoBehaviour {
 						if (option_tiles.Count == 0) { stop_dungeon_run("nowhere to go"); }
 						else if (option_tiles.Count == 2) { stop_dungeon_run("can't decide between 2 directions"); }
 						else if (option_tiles.Count == 1) {
-							dungeon_run_restricted_to_ONE_so_far = relay;
+							dungeon_run_restricted_to_ONE_so_far = true;
 							dungeon_run_direction = new Int2(option_tiles[0].x, option_tiles[0].y);
 							
 							going_through_timed_sequence = true;
@@ -430,8 +429,8 @@ public partial class WorldInput : MonoBehaviour {
 	/// and anything past size-1 are rejected, so a map 64 wide allows x from 1 to 63.
 	/// </summary>
 	public bool movementpossible (Int2 placement) {
-		bool back_to_ui = true;
-		if (placement.x < 1 | placement.y < 1 | placement.x > Tile.GetMapSize().x - 1 | placement.y > Tile.GetMapSize().y - 1) { back_to_ui = false; }
+		bool possible = true;
+		if (placement.x < 1 | placement.y < 1 | placement.x > Tile.GetMapSize().x - 1 | placement.y > Tile.GetMapSize().y - 1) { possible = false; }
 		else {
 			bg_tile = Tile.GetTile(new Int2(placement.x, placement.y), (int)WorldFunctions.TileSet.bg_a);
 			fg_tile = Tile.GetTile(new Int2(placement.x, placement.y), (int)WorldFunctions.TileSet.bg_a_or);
@@ -441,36 +440,36 @@ public partial class WorldInput : MonoBehaviour {
 			
 			tile_parameters = DM.GetComponent<TileParameters>();
 						
-			if (party.posx == placement.x & party.posy == placement.y) { back_to_ui = false; }
-			else if (entity_tile.tile != -1) { back_to_ui = false; } // there's something on this tile
+			if (party.posx == placement.x & party.posy == placement.y) { possible = false; }
+			else if (entity_tile.tile != -1) { possible = false; } // there's something on this tile
 			else if (bg_tile.tile != -1) {
 				if (!tile_parameters.give_tile_walkproperty(bg_tile.set, bg_tile.tile)) {
 					bool fg_brdgok = false;
 					if (fg_tile.tile != -1 && tile_parameters.give_tile_bridgeproperty(fg_tile.set, fg_tile.tile)) { fg_brdgok = true; }
-					if (!fg_brdgok) { back_to_ui = false; }
+					if (!fg_brdgok) { possible = false; }
 				}
 				
 				// A foreground tile must itself be walkable, so a bridge over unwalkable ground
 				// also needs the walk property.
-				if (fg_tile.tile != -1 && !tile_parameters.give_tile_walkproperty(fg_tile.set, fg_tile.tile)) { back_to_ui = false; }
+				if (fg_tile.tile != -1 && !tile_parameters.give_tile_walkproperty(fg_tile.set, fg_tile.tile)) { possible = false; }
 				
 				// doorchest stuff
 				if (doorchest_tile.tile != -1) {
 					int doorinfo = Tile.GetTrigger(new Int2(placement.x, placement.y), (int)WorldFunctions.TileSet.doorchest);
 					
-					if (doorinfo == 1) { back_to_ui = true; }
-					else if (doorinfo == 9) { back_to_ui = false; }
+					if (doorinfo == 1) { possible = true; }
+					else if (doorinfo == 9) { possible = false; }
 					else if (doorinfo < 10) {
-						back_to_ui = party.have_I_unlocked_a_door_here(party.currentmap, placement.x, placement.y);							
+						possible = party.have_I_unlocked_a_door_here(party.currentmap, placement.x, placement.y);							
 					}
 				}
 				
 				// A secret tile overrides everything above, doors included: it is passable only
 				// once revealed.
-				if (secret_tile.tile != -1) { back_to_ui = party.have_I_revealed_a_secret_here(party.currentmap, placement.x, placement.y); }
+				if (secret_tile.tile != -1) { possible = party.have_I_revealed_a_secret_here(party.currentmap, placement.x, placement.y); }
 			}
 		}
-		return back_to_ui;
+		return possible;
 	}
 
 

@@ -10,7 +10,6 @@ public partial class WorldInput : MonoBehaviour {
 			clean_memory ();
 		}
 
-		var c = true;
 		// While quest 60 is "open", resting only shows a message and no panel opens.
 		if (party.what_is_queststatus (60).Equals ("open")) {
 			SceneMgr.GetComponent<PopupManager> ().
@@ -46,7 +45,7 @@ public partial class WorldInput : MonoBehaviour {
 					// The map can block mana regeneration unless the player can overcome the
 					// block. A blocked player marks mana as restricted rather than recoverable.
 					if (sp_rbc < spmax_rbc &
-					   (themap.map_allows_for_sp_regen == c | players [n].can_this_player_overcome_manarecoveryblock () == c)) {
+					   (themap.map_allows_for_sp_regen | players [n].can_this_player_overcome_manarecoveryblock ())) {
 						someonelefttorecoverSP_rbc = true;
 					} else if (sp_rbc < spmax_rbc &
 						(!themap.map_allows_for_sp_regen & !players [n].can_this_player_overcome_manarecoveryblock ())) {
@@ -115,7 +114,7 @@ public partial class WorldInput : MonoBehaviour {
 			}
 
 			//3 checkbothoptionsatonce
-			if (someonelefttorecoverHP_rbc == c | someonelefttorecoverSP_rbc == c) {
+			if (someonelefttorecoverHP_rbc | someonelefttorecoverSP_rbc) {
 				options_available_rbc.Add (true);
 				RestChoiceTexts [3].GetComponent<Text> ().text = "BOTH";
 			} else {
@@ -233,7 +232,6 @@ public partial class WorldInput : MonoBehaviour {
 	}
 
 	void resting () {
-		var c = true;
 		restcounter++;
 		// Cycles 0..9 every 30 steps, so header_r needs at least ten entries. Example: restcounter
 		// 47 gives 17 / 3 = 5.
@@ -251,7 +249,7 @@ public partial class WorldInput : MonoBehaviour {
 				if (hp_r < hpmax_r) {
 					someonelefttorecoverHP_r = true;
 				}
-				if (sp_r < spmax_r & (themap.map_allows_for_sp_regen == c | players [n].can_this_player_overcome_manarecoveryblock () == c)) {
+				if (sp_r < spmax_r & (themap.map_allows_for_sp_regen | players [n].can_this_player_overcome_manarecoveryblock ())) {
 					someonelefttorecoverSP_r = true;
 				}
 			}
@@ -262,7 +260,7 @@ public partial class WorldInput : MonoBehaviour {
 		if (rest_option_selected == 0) {
 			// The day runs on a 280 tick cycle. Rest option 0 stops only on the exact tick, so the
 			// check must run once per tick.
-			if ((party.totalgametime % 280 == 267 & themap.is_this_outdoor_map == c) |    //morning at outdoors
+			if ((party.totalgametime % 280 == 267 & themap.is_this_outdoor_map) |    //morning at outdoors
 			    (party.totalgametime % 280 == 141 & !themap.is_this_outdoor_map)) {		 //skillreset at indoors
 				breakitoff_r = true;
 				// Steps past the stop tick so that resting again at once does not end on its first
@@ -333,7 +331,7 @@ public partial class WorldInput : MonoBehaviour {
 		}
 
 		// The 10000 cap ends any rest even if its goal is never reached.
-		if (restcounter > 10000 | breakitoff_r == c) {
+		if (restcounter > 10000 | breakitoff_r) {
 			if (danger_r) {
 				rest_stopped_monstersnear ();
 			} else {
@@ -449,7 +447,6 @@ public partial class WorldInput : MonoBehaviour {
 	}
 
 	public void TeleportBtn_clicked () {
-		var c = true;
 		if (accepting_mainBtn_clicks) {
 			SceneMgr.GetComponent<SceneManagement> ().change_key_active ("enter or leave", false);
 
@@ -479,7 +476,7 @@ public partial class WorldInput : MonoBehaviour {
 					
 					// Map 58 never autosaves on a same-map teleport. The other-map branch has no
 					// such exception.
-					if (DM.GetComponent<SaveLoadScript> ().autosave_eachmap == c & party.currentmap != 58) {
+					if (DM.GetComponent<SaveLoadScript> ().autosave_eachmap & party.currentmap != 58) {
 						SavingPopupPanel.SetActive (true);
 						SavingPopupHintLabel.GetComponent<Text> ().text = "" + Wiki_mgr.give_random_hint ();
 						
@@ -600,12 +597,12 @@ public partial class WorldInput : MonoBehaviour {
 			}
 
 			//call fight
-			var repentantday_pair = new Int2 (-1, -1);
+			var special_location_tile = new Int2 (-1, -1);
 			// If several fight tiles are set, the last one with tile != -1 wins. The pair stays
 			// (-1, -1) when none is set.
 			for (int n = 0; n < fightlocation_tiles.Count; n++) {
 				if (fightlocation_tiles [n].tile != -1) {
-					repentantday_pair = new Int2 (fightlocation_tiles [n].set, fightlocation_tiles [n].tile);
+					special_location_tile = new Int2 (fightlocation_tiles [n].set, fightlocation_tiles [n].tile);
 				}
 			}
 			// Layer 0 is read as the floor and layer 1 as the feature under the party.
@@ -617,7 +614,7 @@ public partial class WorldInput : MonoBehaviour {
 			                                                  themap.map_allows_for_sp_regen,
 			                                                  map_ref.map_data [party.currentmap].fight_obstacle_chances,
 			                                                  new Int2 (party_floor.set, party_floor.tile),
-			                                                  new Int2 (party_feature.set, party_feature.tile), repentantday_pair);
+			                                                  new Int2 (party_feature.set, party_feature.tile), special_location_tile);
 
 		} else {
 			fightpopupcounter++;
