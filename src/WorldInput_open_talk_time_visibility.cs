@@ -1,7 +1,5 @@
 using UnityEngine;
-using System;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public partial class WorldInput : MonoBehaviour {
 	public void OpenBtn_clicked() {
@@ -36,7 +34,7 @@ public partial class WorldInput : MonoBehaviour {
 		if (waiting_for_crosshair_removal) {
 			waiting_for_crosshair_removal = false;
 			clear_crosshair();
-		}//fix for that edge case here
+		}
 		SceneMgr.GetComponent<SceneManagement>().go_to_NPCdialogue(index_of_NPC_in_range);
 		// The loading popup is hidden after the dialogue switch is requested.
 		LoadingPopupPanel.SetActive(false);
@@ -54,7 +52,7 @@ public partial class WorldInput : MonoBehaviour {
 				LoadingPopupPanel.SetActive(true);
 				LoadingPopupHintLabel.GetComponent<Text>().text = "" + Wiki_mgr.give_random_hint();
 				going_through_timed_sequence = true;
-				sequencetrigger = Time.time + 0.1f;//fixed
+				sequencetrigger = Time.time + 0.1f;
 				sequence_instructions = "talking";
 				sequence_detail = 0;
 			}else if (talkable_NPCs.Count > 1) {
@@ -72,11 +70,10 @@ public partial class WorldInput : MonoBehaviour {
 		}
 	}
 	void process_LOOK_selection(SpriteTile.Int2 thetilepos, bool able_to_execute_search) {
-		bool ok = true;
 		if (LOS_script.is_this_tile_visible(thetilepos)) {
 			// A second click on the tile already under the crosshair becomes a search, but only
 			// when the caller allows it. Any other tile moves the crosshair.
-			if (thetilepos.x == last_set_LOOKcrosshair.x & thetilepos.y == last_set_LOOKcrosshair.y & able_to_execute_search == ok) {//now it becomes looking or executing search!
+			if (thetilepos.x == last_set_LOOKcrosshair.x & thetilepos.y == last_set_LOOKcrosshair.y & able_to_execute_search) {//now it becomes looking or executing search!
 				// "Close" means at most one tile away on each axis, so diagonals count. The same
 				// test gates the search button and the read/inspect hint.
 				if (Mathf.Abs(party.posx-thetilepos.x) < 2 & Mathf.Abs(party.posy-thetilepos.y) < 2) {
@@ -114,18 +111,18 @@ public partial class WorldInput : MonoBehaviour {
 				if (!somethingtotalkabout_pls) {//only proceed if no monster
 					// A secret-layer tile is described only once the party has revealed it here.
 					// Its text replaces the whole message.
-					secret_tile = SpriteTile.Tile.GetTile(last_set_LOOKcrosshair, 6);
+					secret_tile = SpriteTile.Tile.GetTile(last_set_LOOKcrosshair, (int)WorldFunctions.TileSet.secret);
 					if (secret_tile.tile != -1 && party.have_I_revealed_a_secret_here(party.currentmap, last_set_LOOKcrosshair.x, last_set_LOOKcrosshair.y)) {
 						somethingtotalkabout_pls = true;
 						compiledmessage_pls = "A secret passage. You can walk through it.";
 					}
 				}
 				if (!somethingtotalkabout_pls) {
-					bg_tile = SpriteTile.Tile.GetTile(thetilepos, 0);
-					fg_tile = SpriteTile.Tile.GetTile(thetilepos, 1);
-					entity_tile = SpriteTile.Tile.GetTile(thetilepos, 2);
+					bg_tile = SpriteTile.Tile.GetTile(thetilepos, (int)WorldFunctions.TileSet.bg_a);
+					fg_tile = SpriteTile.Tile.GetTile(thetilepos, (int)WorldFunctions.TileSet.bg_a_or);
+					entity_tile = SpriteTile.Tile.GetTile(thetilepos, (int)WorldFunctions.TileSet.entity);
 					npc_tile = SpriteTile.Tile.GetTile(thetilepos, 9);
-					doorchest_tile = SpriteTile.Tile.GetTile(thetilepos, 7);
+					doorchest_tile = SpriteTile.Tile.GetTile(thetilepos, (int)WorldFunctions.TileSet.doorchest);
 					info_tile = SpriteTile.Tile.GetTile(thetilepos, 10);//independent from rest
 					tile_parameters = DM.GetComponent<TileParameters>();
 					if (bg_tile.tile != -1) {
@@ -174,7 +171,7 @@ public partial class WorldInput : MonoBehaviour {
 						}else {
 							Debug.LogError("undefined NPCid in map " + party.currentmap.ToString() + ": " + NPCid_pls.ToString());
 						}
-					}else if (entity_tile.tile != -1 & !(thetilepos.x == party.posx & thetilepos.y == party.posy)) {//new: party not selfsame
+					}else if (entity_tile.tile != -1 & !(thetilepos.x == party.posx & thetilepos.y == party.posy)) {//party not selfsame
 						
 						newbit_pls = tile_parameters.give_tile_description(entity_tile.set, entity_tile.tile);
 						if (!newbit_pls.Equals(string.Empty)) {
@@ -196,13 +193,13 @@ public partial class WorldInput : MonoBehaviour {
 						
 					}else if (doorchest_tile.tile != -1) {
 						newbit_pls = string.Empty;
-						doorchestid_pls = SpriteTile.Tile.GetTrigger(thetilepos, 7);
+						doorchestid_pls = SpriteTile.Tile.GetTrigger(thetilepos, (int)WorldFunctions.TileSet.doorchest);
 						// A trigger above 100 is a chest with id trigger minus 100, so 103 is
 						// chest 3. Values up to 100 are door ids.
 						if (doorchestid_pls > 100) {//chest
 							chestid_pls = doorchestid_pls - 100;
 							if (chestid_pls > 0 & themap.chest_specifics.ContainsKey(chestid_pls)) {
-								if (party.have_I_looted_a_chest_here(party.currentmap, thetilepos.x, thetilepos.y)) {//fix
+								if (party.have_I_looted_a_chest_here(party.currentmap, thetilepos.x, thetilepos.y)) {
 									newbit_pls = ". You looted this chest already";
 									// Looking at a looted chest also runs the achievement check
 									// and may pop it up.
@@ -223,7 +220,7 @@ public partial class WorldInput : MonoBehaviour {
 							// Door id 1 counts as open without a dictionary entry. An unknown id 9
 							// is passed over without logging.
 							if (doorid_pls == 1 | (doorid_pls > 1 & themap.door_difficulties.ContainsKey(doorid_pls))) {
-								if (party.have_I_unlocked_a_door_here(party.currentmap, thetilepos.x, thetilepos.y) == ok | doorid_pls == 1) {
+								if (party.have_I_unlocked_a_door_here(party.currentmap, thetilepos.x, thetilepos.y) | doorid_pls == 1) {
 									newbit_pls = ". This door is open";//ok with defdoors or autopass doors
 									if (fg_tile.tile != -1 && fg_tile.set == 2 & fg_tile.tile == 125) {
 										newbit_pls = ". It will let you pass";
@@ -274,7 +271,6 @@ public partial class WorldInput : MonoBehaviour {
 	bool check_and_action_on_adjacent_tileposition(SpriteTile.Int2 thetilepos) {
 		//this will look at whether or not there is a button in the notification layer in that spot.   will return true if there is.
 		//and if there is, it will already activate the one that's there using its entries.
-		bool ok = true;
 		bool return_value = false;
 		// Layer 3 holds the notification buttons. Only the set/tile pairs checked below act. Any
 		// other tile returns false, so the click becomes movement.
@@ -291,7 +287,7 @@ public partial class WorldInput : MonoBehaviour {
 					// (needs_daily_reset and last use at least 240 ticks ago, or never used) or
 					// (neither flag set). A last use of -1 therefore always works. Example:
 					// totalgametime 500 works for a last use at 260 but not at 261.
-					works_caat = usable_tiles_info[0].once_only == ok & when_last_used_caat == -1 | (usable_tiles_info[0].needs_daily_reset == ok & when_last_used_caat <= (party.totalgametime - 240) | when_last_used_caat == -1) | !usable_tiles_info[0].once_only & !usable_tiles_info[0].needs_daily_reset;
+					works_caat = usable_tiles_info[0].once_only & when_last_used_caat == -1 | (usable_tiles_info[0].needs_daily_reset & when_last_used_caat <= (party.totalgametime - 240) | when_last_used_caat == -1) | !usable_tiles_info[0].once_only & !usable_tiles_info[0].needs_daily_reset;
 					execute_USE_effect(usable_tiles_info[0], usable_tiles_pos[0], works_caat, works_caat);
 				}else if (usable_tiles_info.Count > 1) {
 					multiindex_caat = -1;
@@ -329,7 +325,7 @@ public partial class WorldInput : MonoBehaviour {
 							when_last_used_caat = party.when_was_usable_tile_used_before(party.currentmap, usable_tiles_pos[mc_caat.index].x, usable_tiles_pos[mc_caat.index].y);
 							// Same rule as the single-tile case, applied to the entry the clicked
 							// direction points at.
-							works_caat = usable_tiles_info[mc_caat.index].once_only == ok & when_last_used_caat == -1 | (usable_tiles_info[mc_caat.index].needs_daily_reset == ok & when_last_used_caat <= (party.totalgametime - 240) | when_last_used_caat == -1) | !usable_tiles_info[mc_caat.index].once_only & !usable_tiles_info[mc_caat.index].needs_daily_reset;
+							works_caat = usable_tiles_info[mc_caat.index].once_only & when_last_used_caat == -1 | (usable_tiles_info[mc_caat.index].needs_daily_reset & when_last_used_caat <= (party.totalgametime - 240) | when_last_used_caat == -1) | !usable_tiles_info[mc_caat.index].once_only & !usable_tiles_info[mc_caat.index].needs_daily_reset;
 							execute_USE_effect(usable_tiles_info[mc_caat.index], usable_tiles_pos[mc_caat.index], works_caat, works_caat);
 						}else {
 							Debug.LogError("not a USE instruction despite tile 200 used in layer 10. action: "+mc_caat.action+". type: "+mc_caat.type);
@@ -506,7 +502,6 @@ public partial class WorldInput : MonoBehaviour {
 		w_functions.party_timepasses();
 	}
 	public void timepasses() {//increase smallcount by themap.maptimescale in this function and fire the right bigtime update if needed.
-		bool ok = true;
 		check_for_gold_loss();
 		party.smalltimecount += themap.maptimescale;
 		// At most one game tick is taken per call and the rest carries over. With maptimescale 4,
@@ -521,7 +516,7 @@ public partial class WorldInput : MonoBehaviour {
 			if (party.totalgametime % 280 == 140) {
 				party.resetalldailyskills();
 				// The popup needs the option on, quest 60 not "open", and popups not hidden.
-				if (DM.GetComponent<SaveLoadScript>().show_dailyskillreset == ok & !party.what_is_queststatus(60).Equals("open") && !DM.GetComponent<SaveLoadScript>().hide_all_popups) {
+				if (DM.GetComponent<SaveLoadScript>().show_dailyskillreset & !party.what_is_queststatus(60).Equals("open") && !DM.GetComponent<SaveLoadScript>().hide_all_popups) {
 					SceneMgr.GetComponent<PopupManager>().popup_note_DailyReset();
 				}
 			}
@@ -536,7 +531,7 @@ public partial class WorldInput : MonoBehaviour {
 
 	//lighting section
 	public void reset_lighting_options() {
-		SpriteTile.Tile.SetLayerActive(12, true);//new lighting layer
+		SpriteTile.Tile.SetLayerActive(12, true);//lighting layer
 		is_lighting_layer_active = true;
 		daylightnotfullandneedsupdating = true;
 		daylightoff_processed = false;

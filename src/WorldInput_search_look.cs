@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using SpriteTile;
 
 public partial class WorldInput : MonoBehaviour {
@@ -17,7 +15,7 @@ public partial class WorldInput : MonoBehaviour {
 		StopLookBtn_clicked();
 		if (look_was_active) {
 			info_tile = Tile.GetTile(last_set_LOOKcrosshair, 10);
-			secret_tile = Tile.GetTile(last_set_LOOKcrosshair, 6);
+			secret_tile = Tile.GetTile(last_set_LOOKcrosshair, (int)WorldFunctions.TileSet.secret);
 			rdmfind_tile = Tile.GetTile(last_set_LOOKcrosshair, 4);
 			// A tile value of -1 is treated as nothing on that layer.
 			if (info_tile.tile != -1) {
@@ -214,7 +212,7 @@ public partial class WorldInput : MonoBehaviour {
 					counter_till_message_cleared = 9;
 				}
 			} else if (secret_tile.tile != -1) {
-				int secretid = Tile.GetTrigger(last_set_LOOKcrosshair, 6);
+				int secretid = Tile.GetTrigger(last_set_LOOKcrosshair, (int)WorldFunctions.TileSet.secret);
 				// Secrets already revealed at this spot are only reported, with no skill roll.
 				if (party.have_I_revealed_a_secret_here(party.currentmap, last_set_LOOKcrosshair.x, last_set_LOOKcrosshair.y)) {
 					MessageText.GetComponent<Text>().text = "You see a previously discovered secret passage.";
@@ -231,7 +229,7 @@ public partial class WorldInput : MonoBehaviour {
 					if (!newly_found) {
 						Int2 highestpl = party.partyskill_highestpl_and_aggregate_rating(10);
 						// Uses the y component of the party rating for skill 10.
-						int searcherskilllevel = (int)(1f * highestpl.y);
+						int searcherskilllevel = highestpl.y;
 						int difficulty_of_find = themap.secretpassage_difficulties[secretid];
 						// Scales the find difficulty by 79 + 7 × difficulty percent: 79% at
 						// difficulty 0 and 100% at difficulty 3. For example, base 40 at
@@ -292,7 +290,7 @@ public partial class WorldInput : MonoBehaviour {
 						}
 						if (!newly_found) {//figure out search mood only if this was not marked as "yet-to-discover" item
 							Int2 highestpl = party.partyskill_highestpl_and_aggregate_rating(10);
-							int searcherskilllevel = (int)(1f * highestpl.y);
+							int searcherskilllevel = highestpl.y;
 							int difficulty_of_find = themap.rdmfind_specifics[rdmfindid].difficulty_to_get;
 							int difficultypercent = 79 + 7 * difficulty;
 							difficulty_of_find = difficulty_of_find * difficultypercent / 100;

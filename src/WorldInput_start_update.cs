@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SpriteTile;
-using UnityEngine.UI;
-using System;
-using System.IO.Compression;
 
 public partial class WorldInput : MonoBehaviour 
 {
