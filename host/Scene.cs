@@ -251,7 +251,7 @@ namespace Host
                 {
                     Int2 p = new Int2(x, y);
                     char c = '.';
-                    TileInfo floor = Tile.GetTile(p, 0);
+                    TileInfo floor = Tile.GetTile(p, (int)WorldFunctions.TileSet.bg_a);
                     if (x < 0 || y < 0 || x >= Tile.GetMapSize().x || y >= Tile.GetMapSize().y) c = ' ';
                     else if (floor.tile != -1 && !tiles.give_tile_walkproperty(floor.set, floor.tile)) c = '#';
                     if (world.themap.teleportpoints.Exists(t => t.posx == x && t.posy == y)) c = 'T';

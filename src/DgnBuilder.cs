@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using SpriteTile;
 
 /// <summary>
@@ -21,14 +20,14 @@ public class DgnBuilder : MonoBehaviour {
 		for (int y = 0; y < dungeon.height; y++) {
 			for (int x = 0; x < dungeon.width; x++) {
 				if (dungeon.layout [y] [x] == '#') {
-					Tile.SetTile (new Int2 (x, y), 0, wall_tile);
+					Tile.SetTile (new Int2 (x, y), (int)WorldFunctions.TileSet.bg_a, wall_tile);
 				} else {
-					Tile.SetTile (new Int2 (x, y), 0, floor_tile);
+					Tile.SetTile (new Int2 (x, y), (int)WorldFunctions.TileSet.bg_a, floor_tile);
 				}
 			}
 		}
 		for (int i = 0; i < dungeon.teleportpoints.Count; i++) {
-			Tile.SetTile (new Int2 (dungeon.teleportpoints [i].posx, dungeon.teleportpoints [i].posy), 0, teleporter_tile);
+			Tile.SetTile (new Int2 (dungeon.teleportpoints [i].posx, dungeon.teleportpoints [i].posy), (int)WorldFunctions.TileSet.bg_a, teleporter_tile);
 		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class InsigniaCreator : MonoBehaviour {
 
-	// Ids a random boost is drawn from: the skills and spells the first commit's code names.
+	// Ids a random boost is drawn from: skills and spells that the game's code names.
 	private List<int> skill_IDs = new List<int> { 10, 26, 29, 30, 36, 64 };
 	private List<int> spell_IDs = new List<int> { 8, 10, 11, 12, 15, 16, 19, 21, 22, 34, 56 };
 
