@@ -1,7 +1,5 @@
 using UnityEngine; 
-using System;
 using System.Collections.Generic;   	//mit spitzen Klammern
-using UI =  UnityEngine.UI;
 
 public class Playerclass {
 
@@ -359,33 +357,33 @@ public class Playerclass {
 			// Only the first matching feat in this order applies; a second feat adds nothing. The
 			// cast truncates, e.g. class 0 with ELVEN ANCESTRY: 28 * 0.88 = 24.64 gives 24.
 			if (playerfeats.Contains("ELVEN ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.88f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.88f);
 			} else if (playerfeats.Contains("DWARVISH ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.2f)); 
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.2f); 
 			} else if (playerfeats.Contains("ORCISH ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.22f)); //best took 21, worst took 10, and it needs to be mitigateable since it's a strengthy race
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.22f); //best took 21, worst took 10, and it needs to be mitigateable since it's a strengthy race
 			} else if (playerfeats.Contains("PHYSIQUE")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.17f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.17f);
 			} else if (playerfeats.Contains("TROLL ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.37f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.37f);
 			} else if (playerfeats.Contains("HALFLING ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.83f)); 
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.83f); 
 			} else if (playerfeats.Contains("GNOME ANCESTRY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.69f)); //worst race, punished for that
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.69f); //worst race, punished for that
 			} else if (playerfeats.Contains("DRAGON BLOOD")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.27f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.27f);
 			} else if (playerfeats.Contains("JUGGERNAUGHT")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.37f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.37f);
 			} else if (playerfeats.Contains("DISPLACED")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.69f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.69f);
 			} else if (playerfeats.Contains("APOTHECARY")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.85f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.85f);
 			} else if (playerfeats.Contains("OBSESSED DWARF")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 1.15f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 1.15f);
 			} else if (playerfeats.Contains("SYMBIANT")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.88f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.88f);
 			} else if (playerfeats.Contains("FOUL ONE")) {
-				hp_working_value_from_list = (int)(((float)hp_working_value_from_list * 0.88f));
+				hp_working_value_from_list = (int)(hp_working_value_from_list * 0.88f);
 			}
 			return hp_working_value_from_list;
 		} else {
@@ -527,7 +525,7 @@ public class Playerclass {
 		// The middle term is 10 minus half of (level + already_raised), with the half capped at 5,
 		// so it stays between 5 and 10. At least 104 comes out. Example: class 0 (110) at level 1
 		// with nothing raised gives 110 + 10 = 120; at level 10 or above it gives 110 + 5 = 115.
-		int exp_factor_working = Mathf.Max(104, automatic_list_of_exp_factors[current_class] + Mathf.Max(-17, 10 - Mathf.Min(5, (int)((float)(current_level + already_raised) * 0.5f))));
+		int exp_factor_working = Mathf.Max(104, automatic_list_of_exp_factors[current_class] + Mathf.Max(-17, 10 - Mathf.Min(5, (int)((current_level + already_raised) * 0.5f))));
 
 		int compensation = 0;
 		// The loop runs once per level up to level + already_raised. Example: level 1 gives one
@@ -625,11 +623,10 @@ public class Playerclass {
 	}
 
 	public int what_is_spell_prof (int spellid, bool include_insignia) {
-		bool import = true;
 		int returnvalue = 0;
 		if (plspelllevels.Count > spellid) {
 			returnvalue = plspelllevels[spellid];
-			if ((playerequipmenttracker [6].Equals ("filled")) & (include_insignia == import)) {
+			if ((playerequipmenttracker [6].Equals ("filled")) & include_insignia) {
 				List<Itemclass.insignia_boosts> insignia_boost_list = playerequipment [6].boosts ?? new List<Itemclass.insignia_boosts> ();
 				// Every matching spell boost on the slot 6 item is summed, so two entries for the
 				// same id both count.
@@ -706,7 +703,7 @@ public class Playerclass {
 	/// Reads plspelllevels by index without padding, so spellid must already be inside the list.
 	/// </summary>
 	int tell_me_spelluse_threshold (int spellid, int spellrepeatstoadvance, int difficulty, int classmax) {
-		int wacom = (int)spellrepeatstoadvance;
+		int threshold = spellrepeatstoadvance;
 		int whole_power_is_major_successes_in_a_row = plspelllevels [spellid];
 		int internalplus = 120;
 		// Growth factor per step: 120 up to difficulty 4, 124 at 5, 130 at 6, 134 at 7, 139 at 8
@@ -731,10 +728,10 @@ public class Playerclass {
 				// The +100 term guarantees the threshold rises by at least 1 even when 120% would
 				// not change it, e.g. 2 repeats: max(240, 300) / 100 = 3. classmax plays no part
 				// in the result.
-				wacom = Mathf.Max (wacom * internalplus, wacom * 100 + 100) / 100;
+				threshold = Mathf.Max (threshold * internalplus, threshold * 100 + 100) / 100;
 			} //else nothing, because it already was modified the next time backwards.
 		}
-		return wacom;
+		return threshold;
 	}
 
 	/// <summary>
@@ -745,8 +742,8 @@ public class Playerclass {
 		int power = plspelllevels [spellid];
 		int uses = plspellincrementallearnings [spellid];
 		if (power > 0 || uses > 0) {
-			int wacom = tell_me_spelluse_threshold (spellid, spellrepeatstoadvance, difficulty, classmax);
-			int output = (uses * 100) / Mathf.Max (1, wacom);
+			int threshold = tell_me_spelluse_threshold (spellid, spellrepeatstoadvance, difficulty, classmax);
+			int output = (uses * 100) / Mathf.Max (1, threshold);
 			if (output < 1 && uses > 0) {
 				output = 1;
 			}
@@ -773,22 +770,22 @@ public class Playerclass {
 			& classmax >= power - 10) {
 			uses++; // you have a chance to double your uses in reading your spells according to how many spellbooks exist for this class in the ruleset you are playing and with how much concentration you prepare your spells before battles begin
 		}
-		int wacom = tell_me_spelluse_threshold (spellid, spellrepeatstoadvance, difficulty, classmax);
+		int threshold = tell_me_spelluse_threshold (spellid, spellrepeatstoadvance, difficulty, classmax);
 
 		// This method never raises the spell level; it only reports whether the caller may. The
 		// threshold is taken from the level before any raise.
 		if (power < classmax) { 
 			//the given spell can be advanced because you haven't reached maximum attainable proficiency
-			if (uses >= wacom) {
+			if (uses >= threshold) {
 				mayilevelyou = true;
 				uses = 0;
 			}
 			plspellincrementallearnings [spellid] = uses;
 		} else { //so in the case that the player has already reached the maximum in this skill, we have an issue. We want to be able to go over the cap, but not gain skilllevel. We'll use the same mechanics as we'll later us when new classes attain and men decline in skilllevel increases: not yes, just maybe
-			if (uses >= wacom) {
+			if (uses >= threshold) {
 				mayilevelyou = true;
 				uses = 0;
-			} else { //you haven't surpassed your accustomed wacom threshold but there is more coming
+			} else { //you haven't surpassed your accustomed threshold but there is more coming
 				bool stepbackawhile = false;
 				// Only reached with power >= classmax. At exactly classmax the loop does nothing.
 				// Each level above it is an 8% roll, and one hit cancels this use. Example: 3
@@ -808,7 +805,7 @@ public class Playerclass {
 	}
 
 	int tell_me_skilluse_threshold (int skillid, int skillrepeatstoadvance, int difficulty, int classmax) {
-		int wacom = (int)skillrepeatstoadvance;
+		int threshold = skillrepeatstoadvance;
 		int whole_power_is_major_successes_in_a_row = plskilllevels [skillid];
 		int internalplus = 120;
 		if (difficulty > 4) {
@@ -825,10 +822,10 @@ public class Playerclass {
 		}
 		for (int i = 0; i < whole_power_is_major_successes_in_a_row; i++) {
 			if ((i % 10) == 0) { //[0,10), so that first time it's insta your level, and another time you're on the level where nextdoorlevel is twice the base effort.
-				wacom = Mathf.Max (wacom * internalplus, wacom * 100 + 100) / 100;
+				threshold = Mathf.Max (threshold * internalplus, threshold * 100 + 100) / 100;
 			} //else nothing, because it already was modified the next time backwards.
 		}
-		return wacom;
+		return threshold;
 	}
 
 	/// <summary>
@@ -839,8 +836,8 @@ public class Playerclass {
 		int power = plskilllevels [skillid];
 		int uses = plskillincrementallearnings [skillid];
 		if (power > 0 || uses > 0) {
-			int wacom = tell_me_skilluse_threshold (skillid, skillrepeatstoadvance, difficulty, classmax);
-			int output = (uses * 100) / Mathf.Max (1, wacom);
+			int threshold = tell_me_skilluse_threshold (skillid, skillrepeatstoadvance, difficulty, classmax);
+			int output = (uses * 100) / Mathf.Max (1, threshold);
 			if (output < 1 && uses > 0) {
 				output = 1;
 			}
@@ -867,19 +864,19 @@ public class Playerclass {
 		int uses = plskillincrementallearnings [skillid];
 		int power = plskilllevels [skillid]; 
 		uses++;
-		int wacom = tell_me_skilluse_threshold (skillid, skillrepeatstoadvance, difficulty, classmax);
+		int threshold = tell_me_skilluse_threshold (skillid, skillrepeatstoadvance, difficulty, classmax);
 		if (power < classmax) {
 			//the given skill can be advanced because you haven't reached maximum attainable proficiency
-			if (uses >= wacom) {
+			if (uses >= threshold) {
 				mayilevelyou = true;
 				uses = 0;
 			}
 			plskillincrementallearnings [skillid] = uses;
 		} else { //so in the case that the player has already reached the maximum in this skill, we have an issue. We want to be able to go over the cap, but not gain skilllevel. We'll use the same mechanics as we'll later us when new classes attain and men decline in skilllevel increases: not yes, just maybe
-			if (uses >= wacom) {
+			if (uses >= threshold) {
 				mayilevelyou = true;
 				uses = 0;
-			} else { //you haven't surpassed your accustomed wacom threshold but there is more coming
+			} else { //you haven't surpassed your accustomed threshold but there is more coming
 				bool stepbackawhile = false;
 				// Zero rolls at exactly classmax; one 8% roll per level above it.
 				for (int j = 0; j < Mathf.Abs(power - classmax); j++) { // <== j then is 0 if you're on the top, up to 99 if you're 99 levels above classmax"
@@ -897,14 +894,13 @@ public class Playerclass {
 	} 
 
 	public int what_is_skill_prof (int skillid, bool include_insignia) {
-		bool import = true;
 		int returnvalue = 0;
 		if (plskilllevels.Count > skillid) {
 			returnvalue = plskilllevels [skillid];
 			// With 6 or fewer tracker entries no insignia is read and only the base level is
 			// returned.
 			if (playerequipmenttracker.Count > 6) { //some requests would evaluate by default, anyway (boosts are null), but it is a vulnerability. 
-				if (playerequipmenttracker [6].Equals ("filled") & (include_insignia == import)) {
+				if (playerequipmenttracker [6].Equals ("filled") & include_insignia) {
 					List<Itemclass.insignia_boosts> insignia_boost_list = playerequipment [6].boosts; //position of gems in playerequipment is 6
 					// A filled slot 6 whose item has no boost list gets an empty list and an error
 					// log, and then counts as no boost.
@@ -957,7 +953,7 @@ public class Playerclass {
 		playerequipmenttracker = new List<string> ();
 		// Every one of the 12 slots gets a placeholder item so index access works. The tracker
 		// string, not the item, tells whether a slot is filled.
-		for (int nopointinay = 0; nopointinay < 12; nopointinay++) {
+		for (int i = 0; i < 12; i++) {
 			playerequipmenttracker.Add ("free");
 			playerequipment.Add (new Itemclass ()); 
 		}
@@ -1084,7 +1080,7 @@ public class Playerclass {
 		plspellincrementallearnings = new List<int> ();
 		// Each of the 98 ids starts with a random level of 1 to 34 for both skills and spells, and
 		// no progress.
-		for (int nopointinay = 0; nopointinay < maxnumofskillsandspells + 1; nopointinay++) {
+		for (int i = 0; i < maxnumofskillsandspells + 1; i++) {
 			plskilllevels.Add(UnityEngine.Random.Range(1, 35)); 
 			plspelllevels.Add(UnityEngine.Random.Range(1, 35)); 
 			plskillincrementallearnings.Add(0);
@@ -1105,20 +1101,20 @@ public class Playerclass {
     public void check_skill_completeness() { //mind you to add new skills to THIS check, and! to the file writer AND to the file loader, my friend. But the check might not be that used for the new skill, but for the player skills in general, as they are populated randomly in the beginning. 
         // Only appends zeros up to 98 entries per list. Existing values and longer lists are left
         // untouched.
-        for (var nopointinay = 0; nopointinay < maxnumofskillsandspells + 1; nopointinay++) {
-            if (plskilllevels.Count <= nopointinay) {
+        for (var i = 0; i < maxnumofskillsandspells + 1; i++) {
+            if (plskilllevels.Count <= i) {
                 plskilllevels.Add(0);
             }
-            if (plspelllevels.Count <= nopointinay) {
+            if (plspelllevels.Count <= i) {
                 plspelllevels.Add(0);
             }
-            if (plskillincrementallearnings.Count <= nopointinay) {
+            if (plskillincrementallearnings.Count <= i) {
                 plskillincrementallearnings.Add(0);
             }
-            if (plspellincrementallearnings.Count <= nopointinay) {
+            if (plspellincrementallearnings.Count <= i) {
                 plspellincrementallearnings.Add(0);
             }
-            if (plskillcooldailytracker.Count <= nopointinay) {
+            if (plskillcooldailytracker.Count <= i) {
                 plskillcooldailytracker.Add(0);
             }
         }
@@ -1127,7 +1123,7 @@ public class Playerclass {
     public void set_empty_quickactions() {
         // Replaces any existing quickbar with nine free slots. -1 marks no skill or spell.
         plquickactions = new List<quickaction>();
-        for (int nopointinay = 0; nopointinay < 9; nopointinay++) { //quickactions of nine slots
+        for (int i = 0; i < 9; i++) { //quickactions of nine slots
             quickaction holding = new quickaction();
             holding.actionname = "--free--";
             holding.actiontype = "--free--";
@@ -1138,17 +1134,17 @@ public class Playerclass {
     }
 
 	List<int> create_intlist(params int[] intlist) {
-		List<int> jamal = new List<int>();
+		List<int> result = new List<int>();
 		foreach (var i in intlist) {
-			jamal.Add(i);
+			result.Add(i);
 		}
-		return jamal;
+		return result;
 	}
 	List<string> create_list(params string[] stringlist) {
-		List<string> jamal = new List<string>();
+		List<string> result = new List<string>();
 		foreach (var i in stringlist) {
-			jamal.Add(i);
+			result.Add(i);
 		}
-		return jamal;
+		return result;
 	}
 }
