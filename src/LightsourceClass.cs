@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
 /// A static light on a map tile, read by line_of_sight_script.
 /// </summary>

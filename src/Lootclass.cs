@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
 /// The specification of an item to generate: item id (-1 = random), item class, class
 /// restriction, affixes, alignment, value range and weight in a weighted pick.

@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
 /// A monster spawner with separate DAY and NIGHT settings, read by WorldInput.spawnmonsters and by
 /// WorldFunctions when groups move and despawn.

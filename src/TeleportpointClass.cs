@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
 /// An exit, stair or entrance tile: where it is, the text on its button and where it leads.
 /// </summary>

@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
 /// One slot of a player's quick bar; "--free--" and -1 when empty.
 /// </summary>

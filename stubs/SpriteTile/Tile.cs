@@ -3,7 +3,6 @@
 // text format of its own: a first line "width height", then one line per tile
 // "layer x y set tile [trigger]". Nothing is drawn; layer visibility is only recorded.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace SpriteTile
