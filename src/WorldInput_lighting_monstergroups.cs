@@ -99,7 +99,7 @@ public partial class WorldInput : MonoBehaviour
                                             {
                                                 // Monster groups standing on blacked-out tiles are
                                                 // erased rather than drawn.
-                                                Tile.DeleteTile(tilepos, 2);
+                                                Tile.DeleteTile(tilepos, (int)WorldFunctions.TileSet.entity);
                                             }
                                         }
                                     }
@@ -255,7 +255,7 @@ public partial class WorldInput : MonoBehaviour
                                         {
                                             // A group on a blacked-out tile has its layer-2 tile
                                             // removed so it does not show through the black.
-                                            Tile.DeleteTile(tilepos_ul, 2);
+                                            Tile.DeleteTile(tilepos_ul, (int)WorldFunctions.TileSet.entity);
                                         }
                                     }
                                 }
@@ -411,12 +411,12 @@ public partial class WorldInput : MonoBehaviour
                     for (int j = -3; j < 4; j++)
                     {
                         npc_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 9);
-                        entity_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 2);
+                        entity_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.entity);
                         if (npc_tile.tile != -1 && entity_tile.tile == -1)
                         {
                             // Drawing on layer 2 marks this soul as shown. On later calls
                             // entity_tile is no longer -1, so it does not stop the party again.
-                            Tile.SetTile(new Int2(i + party.posx, j + party.posy), 2, 9, 71);
+                            Tile.SetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.entity, 9, 71);
                             stopped_cfat = true;
                             clear_pathfinding_variables();
                             stop_dungeon_run("NPC near");
@@ -433,7 +433,7 @@ public partial class WorldInput : MonoBehaviour
             {
                 for (int j = -3; j < 4; j++)
                 {
-                    secret_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 6);
+                    secret_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.secret);
                     if (secret_tile.tile != -1 && party.have_I_revealed_a_secret_here(party.currentmap, i + party.posx, j + party.posy))
                     {
                         set_new_notification(new Int2(i + party.posx, j + party.posy), false);
@@ -445,10 +445,10 @@ public partial class WorldInput : MonoBehaviour
             {
                 for (int j = -1; j < 2; j++)
                 {
-                    secret_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 6);
+                    secret_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.secret);
                     if (secret_tile.tile != -1)
                     {
-                        secretid_cfat = Tile.GetTrigger(new Int2(i + party.posx, j + party.posy), 6);
+                        secretid_cfat = Tile.GetTrigger(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.secret);
                         // Only secret ids 1..4 are valid; any other trigger on layer 6 is logged.
                         if (secretid_cfat > 0 && secretid_cfat < 5)
                         { //found a secret passage?
@@ -577,7 +577,7 @@ public partial class WorldInput : MonoBehaviour
             for (int j = -1; j < 2; j++)
             {
                 npc_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 9);
-                entity_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 2);
+                entity_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.entity);
                 if (npc_tile.tile != -1)
                 {
                     // While quest 60 is open and quest 61 is not rewarded, an NPC counts only once
@@ -615,10 +615,10 @@ public partial class WorldInput : MonoBehaviour
             {
                 xcheck_cfat = i + party.posx;
                 ycheck_cfat = j + party.posy;
-                doorchest_tile = Tile.GetTile(new Int2(xcheck_cfat, ycheck_cfat), 7);
+                doorchest_tile = Tile.GetTile(new Int2(xcheck_cfat, ycheck_cfat), (int)WorldFunctions.TileSet.doorchest);
                 if (doorchest_tile.tile != -1)
                 {
-                    doorchestid_cfat = Tile.GetTrigger(new Int2(xcheck_cfat, ycheck_cfat), 7);
+                    doorchestid_cfat = Tile.GetTrigger(new Int2(xcheck_cfat, ycheck_cfat), (int)WorldFunctions.TileSet.doorchest);
                     // Triggers above 100 are chests, with the id offset by 100; for example,
                     // trigger 105 is chest 5. A trigger of exactly 100 falls through to the door
                     // branch.
@@ -701,7 +701,7 @@ public partial class WorldInput : MonoBehaviour
         {
             for (int j = -1; j < 2; j++)
             {
-                fg_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), 1);
+                fg_tile = Tile.GetTile(new Int2(i + party.posx, j + party.posy), (int)WorldFunctions.TileSet.bg_a_or);
                 if (fg_tile.tile != -1)
                 {
                     // Usability is looked up by a "set@tile" key; for example, set 3 tile 17 gives
@@ -816,7 +816,7 @@ public partial class WorldInput : MonoBehaviour
         // otherwise the call only logs.
         if (party.mgrposx.Count > mgr_ID && party.mgrposy.Count > mgr_ID && party.mgrspawneroriginID.Count > mgr_ID && party.mgrTypename.Count > mgr_ID && party.mgrspawnermapID.Count > mgr_ID)
         {
-            Tile.DeleteTile(new Int2(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]), 2);
+            Tile.DeleteTile(new Int2(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]), (int)WorldFunctions.TileSet.entity);
         }
         else
         {
@@ -864,7 +864,7 @@ public partial class WorldInput : MonoBehaviour
             // A group on a tile blacked out in this lighting pass is not drawn.
             if (!is_a_tile_blacked_out(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]))
             {
-                Tile.SetTile(new Int2(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]), 2, 6, picid_dmg);
+                Tile.SetTile(new Int2(party.mgrposx[mgr_ID], party.mgrposy[mgr_ID]), (int)WorldFunctions.TileSet.entity, 6, picid_dmg);
             }
         }
         else

@@ -590,7 +590,7 @@ public partial class WorldInput : MonoBehaviour {
       doory_ddm = openable_doors[i].y;
       if (x == doorx_ddm & y == doory_ddm) {
         multichoice_reaction[buttonindex] = new multichoice_reactionClass("door", "open", i);
-        door_visual_tile = SpriteTile.Tile.GetTile(new Int2(doorx_ddm, doory_ddm), 1);
+        door_visual_tile = SpriteTile.Tile.GetTile(new Int2(doorx_ddm, doory_ddm), (int)WorldFunctions.TileSet.bg_a_or);
         // A door tile not drawn from set 2 falls back to set2_pics[38].
         if (door_visual_tile.set == 2)
           MultiChoiceImages[buttonindex].GetComponent<Image>().sprite = pic_ref.set2_pics[door_visual_tile.tile];
@@ -605,7 +605,7 @@ public partial class WorldInput : MonoBehaviour {
       chesty_ddm = openable_chests[i2].y;
       if (x == chestx_ddm & y == chesty_ddm) {
         multichoice_reaction[buttonindex] = new multichoice_reactionClass("chest", "open", i2);
-        chest_visual_tile = SpriteTile.Tile.GetTile(new Int2(chestx_ddm, chesty_ddm), 1);
+        chest_visual_tile = SpriteTile.Tile.GetTile(new Int2(chestx_ddm, chesty_ddm), (int)WorldFunctions.TileSet.bg_a_or);
         if (chest_visual_tile.set == 4)
           MultiChoiceImages[buttonindex].GetComponent<Image>().sprite = pic_ref.set4_pics[chest_visual_tile.tile];
         else MultiChoiceImages[buttonindex].GetComponent<Image>().sprite = pic_ref.set4_pics[2];

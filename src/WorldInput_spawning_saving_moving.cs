@@ -119,7 +119,7 @@ if (index_of_mgroups_to_remove_and_undraw .Contains( counting) == true) {Debug.L
 fights = fights +1 ;
 fightparticipants_mgrouptypeindex.Add( mon_ref.give_monstergrouptype_index(party.mgrTypename[counting])) ;
 fightparticipants_spawnerorigin.Add(party.mgrspawneroriginID[counting]) ;
-fightlocation_tiles.Add(Tile.GetTile(new Int2(party.mgrposx[counting],party.mgrposy[counting]),1)) ;
+fightlocation_tiles.Add(Tile.GetTile(new Int2(party.mgrposx[counting],party.mgrposy[counting]), (int)WorldFunctions.TileSet.bg_a_or)) ;
 index_of_mgroups_to_remove_and_undraw.Add(counting) ;
 }}}}
 private bool does_Int2list_contain_Int2 (List<Int2> thelist, Int2 candidate ) {bool result = false ;
@@ -144,7 +144,7 @@ update_lighting() ;
 }
 
 private void remove_party () {
-Tile.DeleteTile(new Int2 (party.posx,party.posy),2);
+Tile.DeleteTile(new Int2 (party.posx,party.posy), (int)WorldFunctions.TileSet.entity);
 
 }
 
