@@ -91,7 +91,6 @@ namespace UnityEngine
     /// <summary>A picture; here only its name tells what it shows.</summary>
     public class Sprite : Object
     {
-        public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
 
@@ -100,7 +99,6 @@ namespace UnityEngine
     {
         public string text { get; set; } = "";
 
-        public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
     }
 

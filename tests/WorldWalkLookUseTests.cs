@@ -5,12 +5,12 @@ using static Tests.WorldScene;
 
 namespace Tests
 {
-    /// <summary>Slips of the world screen's first commit, each played as the player meets it: the tapped
+    /// <summary>The world screen as the player meets it, played through the host: the tapped
     /// path, the map zoom, the look text of a door, a monument's second blessing and a fountain used
     /// through the direction choice.</summary>
-    public class WorldSlipTests
+    public class WorldWalkLookUseTests
     {
-        public WorldSlipTests()
+        public WorldWalkLookUseTests()
         {
             UnityEngine.Random.InitState(11);
         }

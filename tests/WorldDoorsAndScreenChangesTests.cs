@@ -6,9 +6,9 @@ namespace Tests
 {
     /// <summary>Doors, a popup opened as the world screen is left, the way back from the other
     /// screens and the placeholder NPCs of map 89, played through the host.</summary>
-    public class WorldFixesTests
+    public class WorldDoorsAndScreenChangesTests
     {
-        public WorldFixesTests()
+        public WorldDoorsAndScreenChangesTests()
         {
             UnityEngine.Random.InitState(11);
         }
