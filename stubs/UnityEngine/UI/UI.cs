@@ -17,9 +17,3 @@ namespace UnityEngine.UI
         public string text { get; set; } = "";
     }
 }
-
-// These namespaces only have to exist for the scripts' using lines; a namespace exists only with a
-// type in it.
-namespace UnityEngine.EventSystems { public class EventSystem { } }
-namespace UnityEngine.Events { public class UnityEvent { } }
-namespace UnityEngine.SceneManagement { public class SceneManager { } }
