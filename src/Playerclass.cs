@@ -44,7 +44,7 @@ public class Playerclass {
 	public int plbasespmax; //"plbase_sp"
 	public int plspmax; //"plrealmax_sp"
 	public int plhpsmallcount; // "pl_small_hp_count"
-	public int plspsmallcount; // "pl_small_hp_count"
+	public int plspsmallcount; // "pl_small_sp_count"
 	public int plhpregen; // "pl_hp_regen"
 	public int plbasehpregen;
 	public int plspregen; // "pl_sp_regen"
@@ -704,7 +704,7 @@ public class Playerclass {
 	/// </summary>
 	int tell_me_spelluse_threshold (int spellid, int spellrepeatstoadvance, int difficulty, int classmax) {
 		int threshold = spellrepeatstoadvance;
-		int whole_power_is_major_successes_in_a_row = plspelllevels [spellid];
+		int current_level = plspelllevels [spellid];
 		int internalplus = 120;
 		// Growth factor per step: 120 up to difficulty 4, 124 at 5, 130 at 6, 134 at 7, 139 at 8
 		// and above.
@@ -723,7 +723,7 @@ public class Playerclass {
 		// Only i = 0, 10, 20, ... multiply, so the count is level / 10 rounded up. Level 0 leaves
 		// the base unchanged. Example: 300 repeats at level 1 and difficulty 4 gives max(36000,
 		// 30100) / 100 = 360. At level 11 it gives 432.
-		for (int i = 0; i < whole_power_is_major_successes_in_a_row; i++) {
+		for (int i = 0; i < current_level; i++) {
 			if ((i % 10) == 0) { //[0,10), so that first time it's insta your level, and another time you're on the level where nextdoorlevel is twice the base effort.
 				// The +100 term guarantees the threshold rises by at least 1 even when 120% would
 				// not change it, e.g. 2 repeats: max(240, 300) / 100 = 3. classmax plays no part
@@ -806,7 +806,7 @@ public class Playerclass {
 
 	int tell_me_skilluse_threshold (int skillid, int skillrepeatstoadvance, int difficulty, int classmax) {
 		int threshold = skillrepeatstoadvance;
-		int whole_power_is_major_successes_in_a_row = plskilllevels [skillid];
+		int current_level = plskilllevels [skillid];
 		int internalplus = 120;
 		if (difficulty > 4) {
 			internalplus = internalplus + 4;
@@ -820,7 +820,7 @@ public class Playerclass {
 				}
 			}
 		}
-		for (int i = 0; i < whole_power_is_major_successes_in_a_row; i++) {
+		for (int i = 0; i < current_level; i++) {
 			if ((i % 10) == 0) { //[0,10), so that first time it's insta your level, and another time you're on the level where nextdoorlevel is twice the base effort.
 				threshold = Mathf.Max (threshold * internalplus, threshold * 100 + 100) / 100;
 			} //else nothing, because it already was modified the next time backwards.
