@@ -1030,14 +1030,14 @@ thearena.the_challenges.Add(thechallenge);
         List<SpriteTile.Int2> thelist = new List<SpriteTile.Int2>();
         int firstint = 0;
         bool isfirst = true;
-        foreach(int onedigit in intlist)
+        foreach(int oneint in intlist)
         {
             if(isfirst)
             {
-                firstint = onedigit;
+                firstint = oneint;
             } else
             {
-                thelist.Add(new SpriteTile.Int2(firstint,onedigit));
+                thelist.Add(new SpriteTile.Int2(firstint,oneint));
             }
             isfirst = !isfirst;
         }
