@@ -32,6 +32,12 @@ namespace Host
             { "ClassChoice", 9 }, { "Feat", 4 }, { "Member", 6 }, { "Slot", 6 }, { "Player", 6 },
         };
 
+        /// <summary>The handler the inspector wires to an InputField's value-changed event.</summary>
+        private static readonly Dictionary<string, string> change_handlers = new Dictionary<string, string> {
+            { "CandidateNameTextField", "CharCreation.name_changed" },
+            { "MapNoteProposedNameEntryField", "WorldMgr.process_mapnotename_change" },
+        };
+
         public Scene(string level_folder)
         {
             this.level_folder = level_folder;
@@ -165,6 +171,7 @@ namespace Host
                 case "map": Console.WriteLine(map_view()); return true;
                 case "type":
                     input_field(words[1]).GetComponent<InputField>().text = words.Length > 2 ? words[2] : "";
+                    if (change_handlers.ContainsKey(words[1])) call(change_handlers[words[1]]);
                     return true;
                 case "tap": tap(int.Parse(words[1]), int.Parse(words[2])); break;
                 default: call(typed.Trim()); break;

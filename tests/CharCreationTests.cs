@@ -52,7 +52,6 @@ namespace Tests
             var chosen = roll_and_choose(s);
             s.line("CharCreation.AcceptBtn_clicked");
             s.line("type CandidateNameTextField " + name);
-            s.line("CharCreation.name_changed");
             Assert.True(shown(s, "AddToPartyBtn"));
             s.line("CharCreation.AddToPartyBtn_clicked");
             return chosen;
@@ -109,11 +108,9 @@ namespace Tests
             Assert.True(shown(s, "AddToPartyBtn"));
 
             s.line("type CandidateNameTextField A");
-            s.line("CharCreation.name_changed");
             Assert.Equal("TOO SHORT", text(s, "CandidateNameWarning"));
             Assert.False(shown(s, "AddToPartyBtn"));
             s.line("type CandidateNameTextField BORIS");
-            s.line("CharCreation.name_changed");
             Assert.Equal("DUPLICATE", text(s, "CandidateNameWarning"));
             Assert.False(shown(s, "AddToPartyBtn"));
             s.line("CharCreation.RerollNameBtn_clicked");

@@ -55,10 +55,8 @@ namespace Tests
             s.line("WorldMgr.mapnote_addnoteBtn_clicked");
             Assert.True(shown(s, "MapNoteDetailEntryPanel"));
             s.line("type MapNoteProposedNameEntryField h");
-            s.line("WorldMgr.process_mapnotename_change");
             Assert.False(shown(s, "MapNoteAddThisNoteBtn"));
             s.line("type MapNoteProposedNameEntryField home!");
-            s.line("WorldMgr.process_mapnotename_change");
             Assert.True(shown(s, "MapNoteAddThisNoteBtn"));
             s.line("WorldMgr.change_mapnote_color_to blue");
             s.line("WorldMgr.add_this_mapnodeBtn_clicked");
